@@ -1,0 +1,8 @@
+namespace PellaRa.LineGene.Models
+{
+    public enum FlrCurveInOutTarget
+    {
+        RawFlr,
+        RawValue,        
+    }
+}

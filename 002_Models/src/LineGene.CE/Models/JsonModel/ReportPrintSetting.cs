@@ -1,0 +1,66 @@
+using System;
+using System.Runtime.Serialization;
+
+
+namespace PellaRa.LineGene.Models.JsonModel
+{
+    [Serializable]
+    public class ReportPrintSetting : ICesModel<ReportPrintSetting>, ISerializable
+    {
+        private const int schema = 1;
+        public string PrinterName { get; set; }
+
+        public string PaperName { get; set; }
+
+        public bool IsDefaultPrinterUsed { get; set; }
+        public bool IsPrintOneAssayPerReport { get; set; }
+
+        public string HospitalName { get; set; }
+        public string ReportName { get; set; }
+        public string Tester { get; set; }
+        public string Checker { get; set; }
+
+        public string PcrCurveDiscrimination { set; get; }
+
+        public ReportPrintSetting() { }
+
+        public bool AreEqual(ReportPrintSetting other)
+        {
+            if (IsDefaultPrinterUsed != other.IsDefaultPrinterUsed || PrinterName != other.PrinterName)
+            {
+                return false;
+            }
+            return true;
+        }
+        public ReportPrintSetting DeepClone()
+        {
+            var copy = (ReportPrintSetting)MemberwiseClone();
+            return copy;
+        }
+        protected ReportPrintSetting(SerializationInfo info, StreamingContext context)
+        {
+            try
+            {
+                PrinterName = info.GetString("printerName");
+                PaperName = info.GetString("paperName");
+                HospitalName = info.GetString("hospitalName");
+                ReportName = info.GetString("reportName");
+                Tester = info.GetString("tester");
+                Checker = info.GetString("checker");
+            }
+            catch (Exception)
+            {
+
+            }
+        }
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("printerName", PrinterName);
+            info.AddValue("paperName", PaperName);
+            info.AddValue("hospitalName", HospitalName);
+            info.AddValue("reportName", ReportName);
+            info.AddValue("tester", Tester);
+            info.AddValue("checker", Checker);
+        }
+    }
+}

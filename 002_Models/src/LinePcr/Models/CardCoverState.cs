@@ -1,0 +1,4 @@
+namespace PellaRa.LineGene.Models
+{
+    public enum CoverState { Closed = 0, Closing = 1, Open = 2 }
+}

@@ -1,0 +1,7 @@
+namespace PellaRa.LineGene.Models
+{
+    public enum FlrCurveInOutTarget
+    {
+        RawFlr, Analysis
+    }
+}

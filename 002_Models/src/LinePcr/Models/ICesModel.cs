@@ -1,0 +1,11 @@
+using System.Runtime.Serialization;
+
+namespace PellaRa.LineGene.Models
+{
+    public interface ICesModel<T> : ISerializable where T : class
+    {
+        T DeepClone();
+
+        bool AreEqual(T other);
+    }
+}

@@ -1,0 +1,7 @@
+namespace PellaRa.LineGene.Models
+{
+    public interface IFittedCurveFunction
+    {
+        double GetY(double x);
+    }
+}

@@ -1,0 +1,9 @@
+namespace PellaRa.LineGene.Models
+{
+    public enum AqResultConclusion
+    {
+        Unknown = 0,
+        Negative = 1,
+        Positive = 2
+    }
+}

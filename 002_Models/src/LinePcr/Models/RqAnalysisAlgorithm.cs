@@ -1,0 +1,4 @@
+namespace PellaRa.LineGene.Models
+{
+    public enum RqAnalysisAlgorithm { DeltaDeltaCt = 0, StandardCurve = 1 }
+}

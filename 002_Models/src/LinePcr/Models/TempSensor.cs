@@ -1,0 +1,10 @@
+namespace PellaRa.LineGene.Models
+{
+    public enum TempSensor
+    {
+        LeftSensor,
+        MiddleSensor,
+        RightSensor,
+        FourSensor
+    }
+}

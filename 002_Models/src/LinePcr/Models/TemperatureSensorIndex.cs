@@ -1,0 +1,10 @@
+namespace PellaRa.LineGene.Models.JsonModel
+{
+    public enum TempSensor
+    {
+        LeftSensor,
+        MiddleSensor,
+        RightSensor,
+        FourSensor
+    }
+}

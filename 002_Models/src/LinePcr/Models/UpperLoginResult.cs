@@ -1,0 +1,7 @@
+namespace PellaRa.LineGene.Models
+{
+    public enum UpperLoginResult
+    {
+        Access, Denied, PlateTypeNotSame, ConnectedFail
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace PellaRa.LineGene.Models
+{
+    [Serializable]
+    public class InnerStationInfo : ICesModel<InnerStationInfo>, ISerializable
+    {
+        /// <summary>
+        /// 通道
+        /// </summary>
+        public int Channel { get; set; }
+        /// <summary>
+        /// 电流值
+        /// </summary>
+        public int CurrentValue { get; set; }
+
+        public InnerStationInfo()
+        {
+            this.CurrentValue = 100;
+        }
+        #region ICloneable 成员
+
+        public InnerStationInfo DeepClone()
+        {
+            return new InnerStationInfo()
+            {
+                Channel = this.Channel,
+                CurrentValue = this.CurrentValue
+            };
+        }
+
+        #endregion
+
+        #region IComparable<InnerStationInfo> 成员
+
+        public bool AreEqual(InnerStationInfo other)
+        {
+            if (this.Channel != other.Channel || this.CurrentValue != other.CurrentValue)
+                return false;
+            return true;
+        }
+
+        #endregion
+
+        #region 序列化
+        private const int schema = 1;
+
+        /// <summary>
+        /// 序列化构造函数。
+        /// </summary>
+        /// <param name="info">要填充数据的 SerializationInfo</param>
+        /// <param name="context">此序列化的目标。</param>
+        protected InnerStationInfo(SerializationInfo info, StreamingContext context)
+        {
+            int version = info.GetInt32("schema");
+
+            this.Channel = info.GetInt32("Channel");
+            this.CurrentValue = info.GetInt32("CurrentValue");
+        }
+
+        /// <summary>
+        /// 获取要序列化的数据。
+        /// </summary>
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("schema", schema);
+
+            info.AddValue("Channel", this.Channel);
+            info.AddValue("CurrentValue", this.CurrentValue);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,178 @@
+using System;
+using LineGene.Localization;
+using System.Runtime.Serialization;
+
+namespace PellaRa.LineGene.Models
+{
+    [Serializable]
+    public class GainSetting : ICesModel<GainSetting>, ISerializable
+    {
+        public GainSetting()
+        {
+
+        }
+
+        private double _gainZoom;
+        private int _crosstalkFlag;
+        private int _addGainValuePer3Cycle;
+        private int _crosstalkStartCycleGain;
+        private int _baselineStartCycleGain;
+        private int _maxGainNum;
+
+        private int _PMTVoltageGain1;
+        private int _PMTVoltageGain2;
+        private int _PMTVoltageGain3;
+        private int _PMTVoltageGain4;
+        private int _PMTVoltageGain5;
+        private int _PMTVoltageGain6;
+        private int _PMTVoltageGain7;
+        private int _PMTVoltageGain8;
+
+        public double GainZoom
+        {
+            get { return _gainZoom; }
+            set { _gainZoom = value; }
+        }
+
+        public int CrosstalkFlag
+        {
+            get { return _crosstalkFlag; }
+            set { _crosstalkFlag = value; }
+        }
+
+        public int AddGainValuePer3Cycle
+        {
+            get { return _addGainValuePer3Cycle; }
+            set { _addGainValuePer3Cycle = value; }
+        }
+
+        public int CrosstalkStartCycleGain
+        {
+            get { return _crosstalkStartCycleGain; }
+            set { _crosstalkStartCycleGain = value; }
+        }
+
+        public int BaselineStartCycleGain
+        {
+            get { return _baselineStartCycleGain; }
+            set { _baselineStartCycleGain = value; }
+        }
+
+        public int MaxGainNum
+        {
+            get { return _maxGainNum; }
+            set { _maxGainNum = value; }
+        }
+
+        public int PMTVoltageGain1
+        {
+            get { return _PMTVoltageGain1; }
+            set { _PMTVoltageGain1 = value; }
+        }
+
+        public int PMTVoltageGain2
+        {
+            get { return _PMTVoltageGain2; }
+            set { _PMTVoltageGain2 = value; }
+        }
+
+        public int PMTVoltageGain3
+        {
+            get { return _PMTVoltageGain3; }
+            set { _PMTVoltageGain3 = value; }
+        }
+
+        public int PMTVoltageGain4
+        {
+            get { return _PMTVoltageGain4; }
+            set { _PMTVoltageGain4 = value; }
+        }
+
+        public int PMTVoltageGain5
+        {
+            get { return _PMTVoltageGain5; }
+            set { _PMTVoltageGain5 = value; }
+        }
+
+        public int PMTVoltageGain6
+        {
+            get { return _PMTVoltageGain6; }
+            set { _PMTVoltageGain6 = value; }
+        }
+
+        public int PMTVoltageGain7
+        {
+            get { return _PMTVoltageGain7; }
+            set { _PMTVoltageGain7 = value; }
+        }
+
+        public int PMTVoltageGain8
+        {
+            get { return _PMTVoltageGain8; }
+            set { _PMTVoltageGain8 = value; }
+        }
+
+        public void SetDefaultGain()
+        {
+            GainZoom = 1.21;
+            CrosstalkFlag = 0;
+            AddGainValuePer3Cycle = 2;
+            CrosstalkStartCycleGain = 46;
+            BaselineStartCycleGain = 30;
+            MaxGainNum = 35;
+        }
+
+        #region ICesModel<GainSetting> ≥…‘±
+
+        public bool AreEqual(GainSetting other)
+        {
+            if (GainZoom != other.GainZoom) return false;
+            if (CrosstalkFlag != other.CrosstalkFlag) return false;
+            if (AddGainValuePer3Cycle != other.AddGainValuePer3Cycle) return false;
+            if (CrosstalkStartCycleGain != other.CrosstalkStartCycleGain) return false;
+            if (BaselineStartCycleGain != other.BaselineStartCycleGain) return false;
+            if (MaxGainNum != other.MaxGainNum) return false;
+            return true;
+        }
+
+        public GainSetting DeepClone()
+        {
+            GainSetting clone = new GainSetting()
+            {
+                GainZoom = this.GainZoom,
+                CrosstalkFlag = this.CrosstalkFlag,
+                AddGainValuePer3Cycle = this.AddGainValuePer3Cycle,
+                CrosstalkStartCycleGain = this.CrosstalkStartCycleGain,
+                BaselineStartCycleGain = this.BaselineStartCycleGain,
+                MaxGainNum = this.MaxGainNum,
+            };
+            return clone;
+        }
+        #endregion
+
+        #region ISerializable ≥…‘±
+        private const int schema = 0x03;
+        protected GainSetting(SerializationInfo info, StreamingContext context)
+        {
+            int schema = info.GetInt32("schema");
+            this.GainZoom = info.GetDouble("GainZoom");
+            this.CrosstalkFlag = info.GetInt32("CrosstalkFlag");
+            this.AddGainValuePer3Cycle = info.GetInt32("AddGainValuePer3Cycle");
+            this.CrosstalkStartCycleGain = info.GetInt32("CrosstalkStartCycleGain");
+            this.BaselineStartCycleGain = info.GetInt32("BaselineStartCycleGain");
+            this.MaxGainNum = info.GetInt32("MaxGainNum");
+        }
+
+        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            info.AddValue("schema", schema);
+            info.AddValue("GainZoom", GainZoom);
+            info.AddValue("CrosstalkFlag", CrosstalkFlag);
+            info.AddValue("AddGainValuePer3Cycle", AddGainValuePer3Cycle);
+            info.AddValue("CrosstalkStartCycleGain", CrosstalkStartCycleGain);
+            info.AddValue("BaselineStartCycleGain", BaselineStartCycleGain);
+            info.AddValue("MaxGainNum", MaxGainNum);
+        }
+        #endregion
+    }
+}

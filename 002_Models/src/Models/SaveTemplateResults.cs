@@ -1,0 +1,6 @@
+namespace PellaRa.LineGene.Models;
+public class SaveTemplateResults
+{
+    public const int Success = 1;
+    public const int Failed = 0;
+}

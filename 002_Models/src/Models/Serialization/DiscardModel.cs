@@ -1,0 +1,14 @@
+using System;
+
+namespace PellaRa.LineGene.Models.Serialization {
+    [Serializable]
+    class DiscardModel
+    {
+
+        public DiscardModel()
+        {
+
+        }
+        
+    }
+}
