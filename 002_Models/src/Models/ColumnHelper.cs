@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using LineGene.Localization;
+using PellaRa.LineGene.Commons;
 
 namespace PellaRa.LineGene.Models
 {

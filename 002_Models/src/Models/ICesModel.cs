@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using LineGene.Localization;
 using System.Collections;
+using System.Runtime.Serialization;
 using PellaRa.LineGene.Commons;
 
 namespace PellaRa.LineGene.Models
@@ -10,7 +11,7 @@ namespace PellaRa.LineGene.Models
     /// <summary>
     /// Õ®”√µƒƒ£–Õ£¨π¶ƒ‹¿©’π
     /// </summary>
-    public interface ICesModel<T>
+    public interface ICesModel<T> : ISerializable
         where T : class
     {
         bool AreEqual(T other);
@@ -42,7 +43,7 @@ namespace PellaRa.LineGene.Models
             return AreEqual(m1, m2, nullDefault == null ? (Func<ICesModel<T>>)null : () => nullDefault);
         }
 
-        public static bool AreEqual<T>(this ICesModel<T> m1, ICesModel<T> m2, Func<ICesModel<T>> nullDefault)
+        private static bool AreEqual<T>(this ICesModel<T> m1, ICesModel<T> m2, Func<ICesModel<T>> nullDefault)
             where T : class
         {
             if (IsEmpty(m1) && IsEmpty(m2))

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using PellaRa.LineGene.Commons;
-using PellaRa.LineGene.Commons.ConfigurationExts;
-using PellaRa.LineGene.ComputerExts;
 
 namespace PellaRa.LineGene.Models
 {

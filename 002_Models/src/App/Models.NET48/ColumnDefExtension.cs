@@ -136,7 +136,7 @@ namespace PellaRa.LineGene.Models
             return typeof(string);
         }
 
-        public static string ToColorString(System.Drawing.Color c)
+        public static string ToColorString(this System.Drawing.Color c)
         {
             return string.Format("#{0}{1}{2}", c.R.ToString("X").PadLeft(2, '0'), c.G.ToString("X").PadLeft(2, '0'), c.B.ToString("X").PadLeft(2, '0'));
         }

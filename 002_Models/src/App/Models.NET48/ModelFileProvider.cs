@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using System.IO;
 using System.IO.Compression;
+using PellaRa.LineGene.Commons;
 
 namespace PellaRa.LineGene.Models
 {

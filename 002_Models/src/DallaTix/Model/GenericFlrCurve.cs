@@ -4,5 +4,6 @@ namespace PellaRa.LineGene.Models
     {
         RawFlr,
         RawValue,        
+        Analysis
     }
 }

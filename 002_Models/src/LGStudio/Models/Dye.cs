@@ -24,7 +24,7 @@ namespace PellaRa.LineGene.Models
         #endregion
 
         #region Constructors
-        public Dye(String name, Byte channel, Boolean isCustom)
+        public Dye(String name, Byte channel, Boolean isCustom = false)
         {
             this.Name = name;
             this.Channel = channel;

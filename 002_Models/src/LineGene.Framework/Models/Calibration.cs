@@ -4,7 +4,6 @@ namespace PellaRa.LineGene.Models
     using System.Runtime.Serialization;
 
     using System.Xml.Serialization;
-    using PellaRa.LineGene.Common;
 
     [Serializable]
     public class Calibration : ICesModel<Calibration>, ISerializable

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using PellaRa.LineGene.Common;
-using PellaRa.LineGene.Common.Helper;
 using PellaRa.LineGene.Models;
 
 namespace PellaRa.LineGene.Models

@@ -2,7 +2,6 @@ namespace PellaRa.LineGene.Models
 {
     using System;
     using System.Runtime.Serialization;
-    using PellaRa.LineGene.Common;
 
     [Serializable]
     public class WellDiffAdjust : ICesModel<WellDiffAdjust>, ISerializable

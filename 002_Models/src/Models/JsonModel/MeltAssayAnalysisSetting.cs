@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.Serialization;
 
-namespace PellaRa.BridaRa.Models.JsonModel
+namespace PellaRa.LineGene.Models.JsonModel
 {
 	[Serializable]
 	public class MeltAssayAnalysisSetting : ICesModel<MeltAssayAnalysisSetting>, ISerializable

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Runtime.Serialization;
 
-namespace PellaRa.BridaRa.Models.JsonModel
+namespace PellaRa.LineGene.Models.JsonModel
 {
 	[Serializable]
 	public class MeltAssayResultCollection : CesCollection<MeltAssayResult>, ICesModel<MeltAssayResultCollection>, ISerializable

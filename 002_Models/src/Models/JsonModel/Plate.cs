@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.Serialization;
 
-namespace PellaRa.BridaRa.Models.JsonModel
+namespace PellaRa.LineGene.Models.JsonModel
 {
 	[Serializable]
 	public class Plate : ICesModel<Plate>, ISerializable

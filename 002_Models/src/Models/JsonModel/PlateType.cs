@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Runtime.Serialization;
 
-namespace PellaRa.BridaRa.Models.JsonModel
+namespace PellaRa.LineGene.Models.JsonModel
 {
 	[Serializable]
 	public class PlateType : ICesModel<PlateType>, ISerializable

@@ -1,8 +1,8 @@
 using System;
 using System.Runtime.Serialization;
-using PellaRa.BridaRa.Commons;
+using PellaRa.LineGene.Commons;
 
-namespace PellaRa.BridaRa.Models.JsonModel
+namespace PellaRa.LineGene.Models.JsonModel
 {
 	[Serializable]
 	public class RawFlrData : ICesModel<RawFlrData>, ISerializable

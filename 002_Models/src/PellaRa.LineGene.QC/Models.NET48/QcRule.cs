@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
+using PellaRa.LineGene.Commons;
 
 namespace PellaRa.LineGene.Models
 {

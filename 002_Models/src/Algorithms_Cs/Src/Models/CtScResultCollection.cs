@@ -2,7 +2,6 @@ using System;
 using PellaRa.LineGene.Commons;
 using System.Linq;
 using System.Runtime.Serialization;
-using PellaRa.LineGene.Models.Helpers;
 
 namespace PellaRa.LineGene.Models
 {

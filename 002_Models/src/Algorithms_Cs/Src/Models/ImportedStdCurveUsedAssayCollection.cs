@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Runtime.Serialization;
 using PellaRa.LineGene.Commons;
-using PellaRa.LineGene.Models.Helpers;
 
 namespace PellaRa.LineGene.Models
 {

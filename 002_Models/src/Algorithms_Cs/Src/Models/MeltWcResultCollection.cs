@@ -1,7 +1,6 @@
 using System;
 using PellaRa.LineGene.Commons;
 using System.Runtime.Serialization;
-using PellaRa.LineGene.Models.Helpers;
 
 namespace PellaRa.LineGene.Models
 {

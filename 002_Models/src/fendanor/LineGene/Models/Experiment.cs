@@ -1,9 +1,9 @@
-using PellaRa.LineGene.Models.StandardCurve;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
+using PellaRa.LineGene.Commons;
 
 namespace PellaRa.LineGene.Models
 {

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Text;
 using System.Runtime.Serialization;
+using PellaRa.LineGene.Commons;
 
 namespace PellaRa.LineGene.Models {
     [Serializable]

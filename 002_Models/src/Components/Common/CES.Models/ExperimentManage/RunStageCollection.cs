@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using PellaRa.LineGene.Common;
 
 namespace PellaRa.LineGene.Models
 {

@@ -1,7 +1,0 @@
-namespace PellaRa.LineGene.Models
-{
-    public enum FlrCurveInOutTarget
-    {
-        RawFlr, Analysis
-    }
-}

@@ -1,0 +1,7 @@
+namespace LineGene.Localization
+{
+    public static class I18nKeys
+    {
+        public const string ColumnLocalizedNameDuplicateA = "ColumnLocalizedNameDuplicateA";
+    }
+}
