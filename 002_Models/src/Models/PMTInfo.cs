@@ -55,7 +55,7 @@ namespace PellaRa.LineGene.Models
             info.AddValue("schema", schema);
 
             info.AddValue("SerialNo", SerialNo);
-            info.AddValue("Sensitivity", (int) (Sensitivity * 100));
+            info.AddValue("Sensitivity", (int) Math.Round(Sensitivity * 100));
         }
 
         #endregion

@@ -93,7 +93,7 @@ namespace PellaRa.LineGene.Models
                 StepTempStat = StepTempStat,
                 Steps = Steps.DeepClone()
             };
-            all.Steps.Stage = this;
+            all.Steps.Stage = all;
 
             return all;
         }
