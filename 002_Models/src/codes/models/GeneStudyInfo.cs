@@ -224,7 +224,7 @@ namespace PellaRa.LineGene.Models
                 this.Detectors.Add(detector);
 
             this.Dyes = new DyeCollection();
-            foreach (var dye in detectors.Select(x => x.Assays[0].Dye).Distinct().OrderBy(x => x.Channel).ToArray())
+            foreach (var dye in detectors.SelectMany(x => x.Assays.Select(y => y.Dye)).Distinct().OrderBy(x => x.Channel).ToArray())
                 this.Dyes.Add(dye);
 
             this.Samples = new SampleCollection();

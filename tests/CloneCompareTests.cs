@@ -1,0 +1,59 @@
+using System;
+using PellaRa.LineGene.Models;
+using Xunit;
+
+namespace PellaRa.LineGene.Models.Tests
+{
+    public class CloneCompareTests
+    {
+        [Fact]
+        public void M7_CloneOfExperimentIsEqualAndSharesNoWells()
+        {
+            var experiment = TestExperiments.Relative96();
+
+            var clone = experiment.DeepClone();
+
+            Assert.True(experiment.AreEqual(clone));
+            Assert.True(experiment.PartEqual(clone));
+            Assert.NotSame(experiment.Plate.Wells[0], clone.Plate.Wells[0]);
+            Assert.Same(clone.Plate, clone.Plate.Wells[0].Plate);
+            var task = clone.Plate.Wells[0].Tasks[0].AssayTasks[1];
+            Assert.Same(clone.Detector_Collection[0].Assays[1], task.Assay);
+            Assert.Same(clone.Dye_Collection[1], task.Assay.Dye);
+            clone.Plate.Wells[0].SampleId = "S2";
+            Assert.False(experiment.AreEqual(clone));
+        }
+
+        [Fact]
+        public void M7_PropertiesAndCollectionsCompareByContentAndKey()
+        {
+            var a = new StringProperties { { "a", "1" } };
+            Assert.True(a.AreEqual(new StringProperties { { "a", "1" }, { "b", "" } }));
+            Assert.False(a.AreEqual(new StringProperties { { "a", "2" } }));
+            Assert.False(a.AreEqual(new StringProperties { { "a", "1" }, { "b", "x" } }));
+            Assert.True(CesModelHelper.AreEqual<DetectorCollection>(null, new DetectorCollection()));
+            Assert.False(CesModelHelper.AreEqual<StringProperties>(null, a));
+            Assert.True(CesModelHelper.IsEmpty<DetectorCollection>(new DetectorCollection()));
+
+            var d1 = new DetectorCollection { new Detector { Name = "D1" }, new Detector { Name = "D2" } };
+            var d2 = new DetectorCollection { new Detector { Name = "D2" }, new Detector { Name = "D1" } };
+            Assert.True(d1.AreEqual(d2));
+            d2[0].IsEndogenousControl = true;
+            Assert.False(d1.AreEqual(d2));
+        }
+
+        [Fact]
+        public void M7_AddingToFrozenCollectionFails()
+        {
+            var detectors = new DetectorCollection();
+            detectors.Freeze();
+
+            var e = Assert.Throws<Exception>(() => detectors.Add(new Detector()));
+
+            Assert.Equal("Collection has been frozen.", e.Message);
+            detectors.Unfreeze();
+            detectors.Add(new Detector());
+            Assert.Single(detectors);
+        }
+    }
+}
