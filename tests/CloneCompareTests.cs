@@ -25,6 +25,23 @@ namespace PellaRa.LineGene.Models.Tests
         }
 
         [Fact]
+        public void M7_CloneOfAnalysedExperimentKeepsResultsAndRelinksSettings()
+        {
+            var experiment = AnalysisStateTests.Completed(TestExperiments.Relative96(), RunStageType.Cycle, 3);
+            experiment.Analysis.Setting = new AnalysisSetting();
+            experiment.Analysis.Setting.CtSetting.AssaySettings.Add(new CtAssayAnalysisSetting(experiment.Detector_Collection[0].Assays[1]));
+            experiment.Analysis.Result.GetWcResult(0, 1).Ct = 25;
+
+            var clone = experiment.DeepClone();
+
+            Assert.True(experiment.AreEqual(clone));
+            Assert.Same(clone.Detector_Collection[0].Assays[1], clone.Analysis.Setting.CtSetting.AssaySettings[0].Assay);
+            clone.Analysis.Result.GetWcResult(0, 1).Ct = 26;
+            Assert.False(experiment.AreEqual(clone));
+            Assert.Equal(25, experiment.Analysis.Result.GetWcResult(0, 1).Ct);
+        }
+
+        [Fact]
         public void M7_PropertiesAndCollectionsCompareByContentAndKey()
         {
             var a = new StringProperties { { "a", "1" } };
@@ -45,15 +62,16 @@ namespace PellaRa.LineGene.Models.Tests
         [Fact]
         public void M7_AddingToFrozenCollectionFails()
         {
-            var detectors = new DetectorCollection();
-            detectors.Freeze();
+            var wells = TestExperiments.Relative96().Plate.Wells;
 
-            var e = Assert.Throws<Exception>(() => detectors.Add(new Detector()));
+            var e = Assert.Throws<Exception>(() => wells.Add(new Well(96)));
 
             Assert.Equal("Collection has been frozen.", e.Message);
-            detectors.Unfreeze();
-            detectors.Add(new Detector());
-            Assert.Single(detectors);
+            Assert.Throws<Exception>(() => wells.Clear());
+            Assert.Equal(96, wells.Count);
+            wells.Unfreeze();
+            wells.Add(new Well(96));
+            Assert.Equal(97, wells.Count);
         }
     }
 }

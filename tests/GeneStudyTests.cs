@@ -12,6 +12,10 @@ namespace PellaRa.LineGene.Models.Tests
             var e = AnalysisStateTests.Completed(TestExperiments.Relative96(), RunStageType.Cycle, 3);
             e.Experiment_Property.Name = "E1";
             e.RunInfo.Program = e.Run_Program;
+            var d0 = new Detector { Name = "D0" };
+            d0.Assays.Add(new Assay { Name = "C", Dye = e.Dye_Collection[0] });
+            e.Detector_Collection.Add(d0);
+            e.Plate.Wells[0].Tasks.AddAssayTask(d0.Assays[0], AssayTaskType.Unknown);
             e.Sample_Collection.Add(new Sample("S2"));
             var standard = e.Plate.Wells[1];
             standard.SampleId = "S2";
@@ -31,9 +35,9 @@ namespace PellaRa.LineGene.Models.Tests
 
             Assert.Single(experiment.Wells);
             Assert.Equal(0, experiment.Wells[0].WellIndex);
-            Assert.Equal(new[] { "S1" }, new[] { experiment.Samples[0].SampleId });
+            Assert.Equal("S1", Assert.Single(experiment.Samples).SampleId);
             Assert.Equal(1, experiment.SampleCount);
-            Assert.Equal(1, experiment.DetectorCount);
+            Assert.Equal(2, experiment.DetectorCount);
             Assert.Equal("E1", experiment.ExperimentName);
             Assert.Equal("unknown", experiment.RunDate);
             Assert.Null(experiment.CtSetting.AssaySettings[0].WellSettings);
@@ -44,8 +48,9 @@ namespace PellaRa.LineGene.Models.Tests
 
             Assert.True(study.AreEqual(loaded));
             Assert.True(study.AreEqual(study.DeepClone()));
-            var task = loaded.Experiments[0].Wells[0].Tasks[0].AssayTasks[1];
-            Assert.Same(loaded.Experiments[0].Detectors[0].Assays[1], task.Assay);
+            Assert.Equal(2, loaded.Experiments[0].DetectorCount);
+            var task = loaded.Experiments[0].Wells[0].Tasks[1].AssayTasks[1];
+            Assert.Same(loaded.Experiments[0].Detectors[1].Assays[1], task.Assay);
         }
 
         [Fact]

@@ -308,10 +308,9 @@ namespace PellaRa.LineGene.Models
             this.CtSetting = info.GetValue<CtAnalysisSetting>("CtSetting");
             this.WcResults = info.GetValue<CtWcResultCollection>("WcResults");
             this.RqSetting = info.GetValue<RqAnalysisSetting>("RqSetting");
+            AssociateRelatedObjects(this);
             this.DetectorCount = this.Wells.SelectMany(x => x.FindAssayTasks(r => true).Select(y => y.Detector)).Distinct().Count();
             this.SampleCount = this.Wells.Where(x => x.SampleId != null).Select(x => x.SampleId).Distinct().Count();
-
-            AssociateRelatedObjects(this);
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
