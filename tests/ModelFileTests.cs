@@ -1,7 +1,12 @@
+using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Text;
 using PellaRa.LineGene.Commons;
 using PellaRa.LineGene.Models;
+using PellaRa.LineGene.Models.Serialization;
 using Xunit;
 
 namespace PellaRa.LineGene.Models.Tests
@@ -50,6 +55,111 @@ namespace PellaRa.LineGene.Models.Tests
 
             Assert.Equal(I18nHelper.GetMessage("FailedToLoadModelFileA", path), e.Message);
             Assert.Equal(ModelDeserializeException.ErrFlag, ((ModelDeserializeException)e.InnerException).ErrorCode);
+        }
+
+        [Fact]
+        public void M1_GarbageAfterRightFlagFailsWithErrContentAndUnregisteredTypeIsRefused()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllBytes(path, Encoding.ASCII.GetBytes("bf_qcset01 this is not gzip data"));
+
+            var e = Assert.Throws<ModelFileLoadException>(() => ModelFileHelper.CreateModelFile<QcSetting>(path).Load());
+            Assert.Equal(ModelDeserializeException.ErrContent, ((ModelDeserializeException)e.InnerException).ErrorCode);
+
+            var u = Assert.Throws<Exception>(() => ModelFileHelper.CreateModelFile<Sample>(path));
+            Assert.Equal($"Model's type '{typeof(Sample)}' is not registered.", u.Message);
+        }
+
+        [Fact]
+        public void M2_ExperimentFileKeepsPropertiesAndSaveTime()
+        {
+            var experiment = TestExperiments.Relative96();
+            string path = Path.GetTempFileName();
+            ModelFileHelper.CreateModelFile2<Experiment>(path).Save(experiment, new StringProperties { ["Operator"] = "bob" });
+
+            var data = ModelFileHelper.CreateModelFile2<Experiment>(path).Load();
+
+            Assert.True(experiment.AreEqual(data.Model));
+            Assert.Equal(path, data.Model.FileName);
+            Assert.Equal("bob", data.Properties["Operator"]);
+            var saved = DateTime.ParseExact(data.Properties["SaveTime"], "yyyy/MM/dd HH:mm:ss", CultureInfo.CurrentCulture);
+            Assert.True(Math.Abs((DateTime.Now - saved).TotalMinutes) < 1);
+        }
+
+        [Fact]
+        public void M2_FileWithoutPropertyBlockFailsToLoad()
+        {
+            string path = Path.GetTempFileName();
+            ModelFileHelper.CreateModelFile<Experiment>(path).Save(TestExperiments.Relative96());
+
+            var e = Assert.Throws<ModelFileLoadException>(() => ModelFileHelper.CreateModelFile2<Experiment>(path).Load());
+
+            Assert.Equal(ModelDeserializeException.ErrContent, ((ModelDeserializeException)e.InnerException).ErrorCode);
+        }
+
+        [Fact]
+        public void M3_DetectsTypeFromHeaderAndRewinds()
+        {
+            string path = Path.GetTempFileName();
+            ModelFileHelper.CreateModelFile<QcSetting>(path).Save(new QcSetting());
+
+            using (var stream = File.OpenRead(path))
+            {
+                Assert.Equal(typeof(QcSetting), ModelFileHelper.DetectModelType(stream));
+                Assert.Equal(0, stream.Position);
+                Assert.NotNull(new ModelSerializer<QcSetting>(ModelFileHelper.GetModelFlag(typeof(QcSetting))).Load(stream));
+            }
+            Assert.Null(ModelFileHelper.DetectModelType(new MemoryStream(Encoding.ASCII.GetBytes("hello"))));
+            Assert.Equal(typeof(WellDiffAdjustCollection), ModelFileHelper.GetTypeByModelFlag("bf_wellAdjust"));
+            Assert.Null(ModelFileHelper.GetTypeByModelFlag("bf_nothing"));
+        }
+
+        [Fact]
+        public void M3_RegistryRefusesEmptyAndTakenFlags()
+        {
+            var empty = Assert.Throws<Exception>(() => ModelFileHelper.Registry(typeof(Sample), ""));
+            Assert.Equal("Model flag can not be empty.", empty.Message);
+
+            var taken = Assert.Throws<Exception>(() => ModelFileHelper.Registry(typeof(Sample), "bf_qcset01"));
+            Assert.Equal("Model flag 'bf_qcset01' has registered.", taken.Message);
+            Assert.Throws<Exception>(() => ModelFileHelper.GetModelFlag(typeof(Sample)));
+        }
+
+        [Fact]
+        public void M6_FormatterWritesShortTypeNamesAndReadsThemBack()
+        {
+            var formatter = SerializationHelper.CreateFormatter(typeof(Experiment));
+            var binder = (MySerializationBinder)formatter.Binder;
+            var experiment = TestExperiments.Relative96();
+            var stream = new MemoryStream();
+            formatter.Serialize(stream, experiment);
+            string text = Encoding.ASCII.GetString(stream.ToArray());
+            stream.Position = 0;
+
+            Assert.Contains("bf.a16", text);
+            Assert.DoesNotContain("PellaRa", text);
+            Assert.True(experiment.AreEqual((Experiment)formatter.Deserialize(stream)));
+            Assert.Equal("a16", binder.FindNameByType(typeof(Experiment)));
+            binder.BindToName(typeof(QcSetting), out string assemblyName, out string typeName);
+            Assert.Equal(("PCR", "bf.aa5"), (assemblyName, typeName));
+            Assert.Equal(typeof(QcSetting), binder.BindToType("PCR", "bf.aa5"));
+            Assert.Equal("DiscardModel", binder.BindToType("PCR", "bf.a58").Name);
+
+            var clone = SerializationHelper.DeepClone(experiment);
+            Assert.True(experiment.AreEqual(clone));
+            Assert.NotSame(experiment.Plate.Wells[0], clone.Plate.Wells[0]);
+            Assert.True(experiment.AreEqual(SerializationHelper.Deserialize<Experiment>(SerializationHelper.Serialize(experiment))));
+        }
+
+        [Fact]
+        public void M6_BinderRefusesUnknownAssemblyAndName()
+        {
+            var binder = SerializationHelper.Binder;
+
+            Assert.Equal("invalid assemblyName : Foo", Assert.Throws<Exception>(() => binder.BindToType("Foo", "bf.a16")).Message);
+            Assert.Equal("invalid type : a16", Assert.Throws<Exception>(() => binder.BindToType("PCR", "a16")).Message);
+            Assert.Contains("zz9", Assert.Throws<Exception>(() => binder.FindTypeByName("zz9")).Message);
+            Assert.Throws<Exception>(() => binder.FindNameByType(typeof(ModelFileTests)));
         }
     }
 }

@@ -90,9 +90,9 @@ namespace PellaRa.LineGene.Models.JsonModel
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             info.AddValue("items", Items);
-            info.AddValue("Setting", Setting);
-            info.AddValue("MeltSetting", MeltSetting);
-            info.AddValue("MeltItems", MeltItems);
+            info.AddValue("setting", Setting);
+            info.AddValue("meltSetting", MeltSetting);
+            info.AddValue("meltItems", MeltItems);
         }
 
         #endregion

@@ -371,7 +371,7 @@ namespace PellaRa.LineGene.Models
             {
                 r.Temps.Add(temp.Convert());
             }
-            r.Program = source.Program.Convert();
+            r.Program = source.Program?.Convert();
             r.InstrumentVersion = source.InstrumentVersion;
             return r;
         }
