@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using PellaRa.LineGene.Models;
@@ -16,7 +17,7 @@ namespace PellaRa.LineGene.Models.Tests
             {
                 Setting = new Json.ReportPrintSetting { HospitalName = "H1" },
                 MeltSetting = new Json.ReportPrintSetting { ReportName = "Melt" },
-                MeltItems = new System.Collections.Generic.List<Json.ExperReportItem> { new Json.ExperReportItem { SampleId = "S1" } },
+                MeltItems = new List<Json.ExperReportItem> { new Json.ExperReportItem { SampleId = "S1" } },
             };
             string path = Path.GetTempFileName();
             ModelFileHelper.CreateModelFile3<Json.Experiment>(path).Save(experiment);

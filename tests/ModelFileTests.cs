@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization;
 using System.Text;
 using PellaRa.LineGene.Commons;
 using PellaRa.LineGene.Models;
