@@ -28,7 +28,6 @@ namespace PellaRa.LineGene.Models.Tests
             var task = new Json.DetectorTask { DetectorName = "D1" };
             task.AddAssayTask(d1.Assays[0], (int)AssayTaskType.Unknown);
             well.Tasks.Add(task);
-            e.GainSetting = new Json.GainSetting();
             if (cycles > 0)
             {
                 e.RunState = (int)RunStatus.Completed;

@@ -50,7 +50,7 @@ namespace PellaRa.LineGene.Models
             var cali = exp.Calibration.Convert();
             e.Calibration.Gain = cali?.Gain;
             e.Calibration.Crosstalk = cali?.Crosstalk;
-            e.GainSetting = exp.GainSetting.Convert();
+            e.GainSetting = exp.GainSetting?.Convert();
             exp.Plate.Convert(e);
 
             e.RunState = (RunStatus)exp.RunState;
