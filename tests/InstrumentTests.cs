@@ -9,7 +9,7 @@ namespace PellaRa.LineGene.Models.Tests
         public void M16_AddressesNameTheirTransport()
         {
             Assert.Equal("tcp:127.0.0.1", InstrumentAddress.CreateTcpAddress("LocalHost").ToString());
-            Assert.Equal("tcp:192.168.1.20", InstrumentAddress.CreateTcpAddress("192.168.1.20").ToString());
+            Assert.Equal("tcp:127.0.0.2", InstrumentAddress.CreateTcpAddress("127.0.0.2").ToString());
             Assert.Equal("serial:COM3", InstrumentAddress.CreateSerialAddress("COM3").ToString());
         }
 
