@@ -31,11 +31,16 @@ namespace PellaRa.LineGene.Models.Tests
             experiment.Analysis.Setting = new AnalysisSetting();
             experiment.Analysis.Setting.CtSetting.AssaySettings.Add(new CtAssayAnalysisSetting(experiment.Detector_Collection[0].Assays[1]));
             experiment.Analysis.Result.GetWcResult(0, 1).Ct = 25;
+            var hrm = new HRMAssayResult("GeneA", 1, 0.2);
+            experiment.Analysis.Result.HRMResult.AssayResults.Add(hrm);
 
             var clone = experiment.DeepClone();
 
             Assert.True(experiment.AreEqual(clone));
             Assert.Same(clone.Detector_Collection[0].Assays[1], clone.Analysis.Setting.CtSetting.AssaySettings[0].Assay);
+            var hrmCopy = Assert.Single(clone.Analysis.Result.HRMResult.AssayResults);
+            Assert.NotSame(hrm, hrmCopy);
+            Assert.True(hrm.AreEqual(hrmCopy));
             clone.Analysis.Result.GetWcResult(0, 1).Ct = 26;
             Assert.False(experiment.AreEqual(clone));
             Assert.Equal(25, experiment.Analysis.Result.GetWcResult(0, 1).Ct);

@@ -191,6 +191,7 @@ namespace PellaRa.LineGene.Models
             copy._standardResults = CesModelHelper.DeepClone(_standardResults);
             copy._meltResult = CesModelHelper.DeepClone(_meltResult);
             copy._snpResult = CesModelHelper.DeepClone(_snpResult);
+            copy._HRMResult = CesModelHelper.DeepClone(_HRMResult);
             copy._rqResult = CesModelHelper.DeepClone(_rqResult);
             copy._exCtWcResults = CesModelHelper.DeepClone(_exCtWcResults);
             return copy;
