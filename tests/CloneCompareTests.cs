@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using PellaRa.LineGene.Models;
 using Xunit;
+using Json = PellaRa.LineGene.Models.JsonModel;
 
 namespace PellaRa.LineGene.Models.Tests
 {
@@ -77,6 +79,21 @@ namespace PellaRa.LineGene.Models.Tests
             wells.Unfreeze();
             wells.Add(new Well(96));
             Assert.Equal(97, wells.Count);
+        }
+
+        [Fact]
+        public void M7_JsonReportCloneOwnsItsItemsAndPrintSettingsCompareEveryField()
+        {
+            var report = new Json.ExperReportInfo { Items = new List<Json.ExperReportItem> { new Json.ExperReportItem { SampleId = "S1" } } };
+
+            var clone = report.DeepClone();
+            clone.Items.Add(new Json.ExperReportItem());
+            clone.Items[0].SampleId = "S2";
+
+            Assert.Equal("S1", Assert.Single(report.Items).SampleId);
+            var setting = new Json.ReportPrintSetting { HospitalName = "H1" };
+            Assert.True(setting.AreEqual(setting.DeepClone()));
+            Assert.False(setting.AreEqual(new Json.ReportPrintSetting { HospitalName = "H2" }));
         }
     }
 }

@@ -15,10 +15,13 @@ namespace PellaRa.LineGene.Models.Tests
             var experiment = JsonExperiments.Relative48(40);
             experiment.Report = new Json.ExperReportInfo
             {
-                Setting = new Json.ReportPrintSetting { HospitalName = "H1" },
+                Setting = new Json.ReportPrintSetting { HospitalName = "H1", IsDefaultPrinterUsed = true, IsPrintOneAssayPerReport = true, PcrCurveDiscrimination = "Ct" },
                 MeltSetting = new Json.ReportPrintSetting { ReportName = "Melt" },
                 MeltItems = new List<Json.ExperReportItem> { new Json.ExperReportItem { SampleId = "S1" } },
+                Custom1Setting = new Json.ReportPrintSetting { Tester = "T1" },
             };
+            experiment.Report.MeltItems[0].Properties["Age"] = "42";
+            experiment.Report.Custom1Items.Add(new Json.ExperReportItem { SampleId = "S2" });
             string path = Path.GetTempFileName();
             ModelFileHelper.CreateModelFile3<Json.Experiment>(path).Save(experiment);
             string zipPath = Path.GetTempFileName();
@@ -42,6 +45,11 @@ namespace PellaRa.LineGene.Models.Tests
                 Assert.Equal("H1", loaded.Report.Setting.HospitalName);
                 Assert.Equal("Melt", loaded.Report.MeltSetting.ReportName);
                 Assert.Equal("S1", loaded.Report.MeltItems[0].SampleId);
+                Assert.Equal("42", loaded.Report.MeltItems[0].Properties["Age"]);
+                Assert.True(experiment.Report.Setting.AreEqual(loaded.Report.Setting));
+                Assert.Equal("Ct", loaded.Report.Setting.PcrCurveDiscrimination);
+                Assert.Equal("T1", loaded.Report.Custom1Setting.Tester);
+                Assert.Equal("S2", loaded.Report.Custom1Items[0].SampleId);
             }
         }
 

@@ -148,6 +148,8 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.True(experiment.AreEqual(clone));
             Assert.NotSame(experiment.Plate.Wells[0], clone.Plate.Wells[0]);
             Assert.True(experiment.AreEqual(SerializationHelper.Deserialize<Experiment>(SerializationHelper.Serialize(experiment))));
+            var reportAssay = new AqReportAssayItem { Title = "A", TubeName = "Tube 1" };
+            Assert.True(reportAssay.AreEqual(SerializationHelper.DeepClone(reportAssay)));
         }
 
         [Fact]

@@ -108,6 +108,7 @@ namespace PellaRa.LineGene.Models
             if (version >= 5)
             {
                 Title = info.GetString("Title");
+                TubeName = info.GetString("TubeName");
             }
         }
 

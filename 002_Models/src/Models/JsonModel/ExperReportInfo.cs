@@ -68,6 +68,8 @@ namespace PellaRa.LineGene.Models.JsonModel
         public ExperReportInfo DeepClone()
         {
             var clone = (ExperReportInfo) MemberwiseClone();
+            clone.Items = Items?.ConvertAll(item => item.DeepClone());
+            clone.MeltItems = MeltItems?.ConvertAll(item => item.DeepClone());
             clone.Setting = CesModelHelper.DeepClone(Setting);
             clone.MeltSetting = CesModelHelper.DeepClone(MeltSetting);
             clone.Custom1Setting = CesModelHelper.DeepClone(Custom1Setting);
@@ -85,6 +87,14 @@ namespace PellaRa.LineGene.Models.JsonModel
             Setting = info.GetValue<ReportPrintSetting>("setting");
             MeltSetting = info.GetValue<ReportPrintSetting>("meltSetting");
             MeltItems = info.GetValue<List<ExperReportItem>>("meltItems");
+            try
+            {
+                _custom1Items = info.GetValue<ExperReportItemCollection>("custom1Items");
+                Custom1Setting = info.GetValue<ReportPrintSetting>("custom1Setting");
+            }
+            catch (Exception)
+            {
+            }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -93,6 +103,8 @@ namespace PellaRa.LineGene.Models.JsonModel
             info.AddValue("setting", Setting);
             info.AddValue("meltSetting", MeltSetting);
             info.AddValue("meltItems", MeltItems);
+            info.AddValue("custom1Items", _custom1Items);
+            info.AddValue("custom1Setting", Custom1Setting);
         }
 
         #endregion

@@ -106,6 +106,13 @@ namespace PellaRa.LineGene.Models.JsonModel
             }
             _aqAssays = info.GetValue<AqReportAssayCollection>("aqAssays");
             WellIndex = info.GetInt16("wellIndex");
+            try
+            {
+                _properties = info.GetValue<StringProperties>("properties");
+            }
+            catch (Exception)
+            {
+            }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -115,6 +122,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             info.AddValue("printed", IsPrinted);
             info.AddValue("aqAssays", _aqAssays);
             info.AddValue("wellIndex", WellIndex);
+            info.AddValue("properties", _properties);
         }
 
         #endregion

@@ -84,6 +84,8 @@ namespace PellaRa.LineGene.Models.JsonModel
             this.Conclusion = info.GetByte("conclusion");
             this.PrintReferenceValue = info.GetString("printReferenceValue");
             this.TubeName = info.GetString("tubeName");
+            try { this.Title = info.GetString("title"); }
+            catch (Exception) { }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -96,6 +98,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 			info.AddValue("judgeByCt", IsJudgeByCt);
             info.AddValue("printReferenceValue", PrintReferenceValue);
             info.AddValue("tubeName", TubeName);
+            info.AddValue("title", Title);
         }
         #endregion
     }

@@ -26,7 +26,10 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public bool AreEqual(ReportPrintSetting other)
         {
-            if (IsDefaultPrinterUsed != other.IsDefaultPrinterUsed || PrinterName != other.PrinterName)
+            if (IsDefaultPrinterUsed != other.IsDefaultPrinterUsed || PrinterName != other.PrinterName
+                || PaperName != other.PaperName || IsPrintOneAssayPerReport != other.IsPrintOneAssayPerReport
+                || HospitalName != other.HospitalName || ReportName != other.ReportName
+                || Tester != other.Tester || Checker != other.Checker || PcrCurveDiscrimination != other.PcrCurveDiscrimination)
             {
                 return false;
             }
@@ -47,6 +50,9 @@ namespace PellaRa.LineGene.Models.JsonModel
                 ReportName = info.GetString("reportName");
                 Tester = info.GetString("tester");
                 Checker = info.GetString("checker");
+                IsDefaultPrinterUsed = info.GetBoolean("defaultPrinterUsed");
+                IsPrintOneAssayPerReport = info.GetBoolean("printOneAssayPerReport");
+                PcrCurveDiscrimination = info.GetString("pcrCurveDiscrimination");
             }
             catch (Exception)
             {
@@ -61,6 +67,9 @@ namespace PellaRa.LineGene.Models.JsonModel
             info.AddValue("reportName", ReportName);
             info.AddValue("tester", Tester);
             info.AddValue("checker", Checker);
+            info.AddValue("defaultPrinterUsed", IsDefaultPrinterUsed);
+            info.AddValue("printOneAssayPerReport", IsPrintOneAssayPerReport);
+            info.AddValue("pcrCurveDiscrimination", PcrCurveDiscrimination);
         }
     }
 }
