@@ -1,6 +1,7 @@
 using System;
 using PellaRa.LineGene.Models;
 using Xunit;
+using Json = PellaRa.LineGene.Models.JsonModel;
 
 namespace PellaRa.LineGene.Models.Tests
 {
@@ -77,6 +78,15 @@ namespace PellaRa.LineGene.Models.Tests
             wells.Unfreeze();
             wells.Add(new Well(96));
             Assert.Equal(97, wells.Count);
+        }
+
+        [Fact]
+        public void M7_AnalysisSettingsWithoutAssayCompareAndReferenceWellCounts()
+        {
+            Assert.True(new CtAssayAnalysisSetting().AreEqual(new CtAssayAnalysisSetting()));
+            Assert.True(new Json.CtAssayAnalysisSetting().DeepClone().AreEqual(new Json.CtAssayAnalysisSetting()));
+            Assert.True(new Json.MeltAssayAnalysisSetting().AreEqual(new Json.MeltAssayAnalysisSetting()));
+            Assert.False(new HRMAnalysisSetting { ReferenceWellIndex = 5 }.AreEqual(new HRMAnalysisSetting()));
         }
     }
 }

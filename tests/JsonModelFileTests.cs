@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using PellaRa.LineGene.Commons;
 using PellaRa.LineGene.Models;
 using Xunit;
 using Json = PellaRa.LineGene.Models.JsonModel;
@@ -74,6 +75,18 @@ namespace PellaRa.LineGene.Models.Tests
             string path = Path.GetTempFileName();
             ModelFileHelper.CreateModelFile<Experiment>(path).Save(e);
             Assert.True(e.AreEqual(ModelFileHelper.CreateModelFile<Experiment>(path).Load()));
+        }
+
+        [Fact]
+        public void M4_JsonAnalysisSettingsKeepTheirValues()
+        {
+            var melt = JsonUtils.DeserializeObject<Json.MeltAssayAnalysisSetting>(JsonUtils.SerializeObject(new Json.MeltAssayAnalysisSetting { DetectorName = "D1", TubeName = "T1" }));
+            Assert.Equal("T1", melt.TubeName);
+            var rq = JsonUtils.DeserializeObject<Json.RqAnalysisSetting>(JsonUtils.SerializeObject(new Json.RqAnalysisSetting { Algorithm = 1 }));
+            Assert.Equal(1, rq.Algorithm);
+            var ct = JsonUtils.DeserializeObject<Json.CtAssayAnalysisSetting>("{\"detectorName\":\"D1\",\"channelIndex\":1,\"automaticThreshold\":true,\"automaticBaseline\":true,"
+                + "\"threshold\":2.0,\"baselineStart\":3,\"baselineEnd\":15,\"assayName\":\"GeneA\",\"tubeName\":null}");
+            Assert.Empty(ct.GetAutoBaselineWellSettings());
         }
     }
 }

@@ -12,7 +12,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         private string _detectorName;
         public string DetectorName
         {
-            get { return _detectorName == null ? Assay.Detector.Name : _detectorName; }
+            get { return _detectorName == null && Assay != null ? Assay.Detector.Name : _detectorName; }
             set { _detectorName = value; }
         }
 
@@ -134,6 +134,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             }
             catch (Exception)
             {
+                WellSettings = new WellBaselineSettingCollection();
             }
         }
 

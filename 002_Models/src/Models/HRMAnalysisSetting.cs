@@ -39,6 +39,9 @@ namespace PellaRa.LineGene.Models
 
         public bool AreEqual(HRMAnalysisSetting other)
         {
+            if (this.ReferenceWellIndex != other.ReferenceWellIndex)
+                return false;
+
             if (this.MultiPeakEnabled != other.MultiPeakEnabled)
                 return false;
 

@@ -134,6 +134,11 @@ class ImportedStdCurveItem : ICesModel<ImportedStdCurveItem>, ISerializable
             this.BaselineStart = info.GetInt16("BaselineStart");
             this.BaselineEnd = info.GetInt16("BaselineEnd");
         }
+        else
+        {
+            this.BaselineStart = 3;
+            this.BaselineEnd = 15;
+        }
         if (version > 2)
             BaselineGradient = info.GetDouble("BaselineGradient");
     }

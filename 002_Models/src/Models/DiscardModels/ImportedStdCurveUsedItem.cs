@@ -39,6 +39,7 @@ class ImportedStdCurveUsedItem : ICesModel<ImportedStdCurveUsedItem>, ISerializa
     {
         if (DetectorName != other.DetectorName ||
             ChannelIndex != other.ChannelIndex   
+            || AssayName != other.AssayName
             || ImportedCurveIndex != other.ImportedCurveIndex )
         {
             return false;

@@ -28,6 +28,8 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public bool AreEqual(HRMAnalysisSetting other)
         {
+            if (ReferenceWellIndex != other.ReferenceWellIndex)
+                return false;
             if (MultiPeakEnabled != other.MultiPeakEnabled)
                 return false;
             if (HRMUsedStageIndex != other.HRMUsedStageIndex)

@@ -20,7 +20,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 		{
 			get
 			{
-				if (_detectorName == null)
+				if (_detectorName == null && Assay != null)
 				{
 					return Assay.Detector.Name;
 				}
@@ -164,7 +164,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 			}
 			if (Used)
 			{
-				if (PeakSpace != other.PeakSpace || PeakCloseFactor != other.PeakCloseFactor || MinWidth != other.MinWidth || MinTm != other.MinTm || MinTem != other.MinTem || MaxTem != other.MaxTem)
+				if (PeakSpace != other.PeakSpace || PeakCloseFactor != other.PeakCloseFactor || MinWidth != other.MinWidth || MaxWidth != other.MaxWidth || MinTm != other.MinTm || MinTem != other.MinTem || MaxTem != other.MaxTem)
 				{
 					return false;
 				}
@@ -195,6 +195,13 @@ namespace PellaRa.LineGene.Models.JsonModel
 			_detectorName = info.GetString("detectorName");
 			_channelIndex = info.GetByte("channelIndex");
 			_assayName = info.GetString("assayName");
+			try
+			{
+				_tubeName = info.GetString("tubeName");
+			}
+			catch (Exception)
+			{
+			}
 			Used = info.GetBoolean("used");
 			MinTm = info.GetDouble("minTm");
 			MaxWidth = info.GetDouble("maxWidth");
@@ -212,6 +219,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 			info.AddValue("detectorName", DetectorName);
 			info.AddValue("channelIndex", ChannelIndex);
 			info.AddValue("assayName", AssayName);
+			info.AddValue("tubeName", TubeName);
 			info.AddValue("used", Used);
 			info.AddValue("minTm", MinTm);
 			info.AddValue("maxWidth", MaxWidth);

@@ -57,6 +57,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         #region Serialization
         protected RqAnalysisSetting(SerializationInfo info, StreamingContext context)
         {
+            Algorithm = info.GetByte("algorithm");
             try
             {
                 ReferenceSampleId = info.GetString("referenceSampleId");

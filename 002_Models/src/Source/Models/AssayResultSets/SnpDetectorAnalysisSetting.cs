@@ -12,7 +12,7 @@ namespace PellaRa.LineGene.Models
         /// <summary>
         /// 模型序列化架构版本
         /// </summary>
-        private const int schema = 2;
+        private const int schema = 3;
         /// <summary>
         /// 获取或设置 检测器Name
         /// </summary>
@@ -77,6 +77,7 @@ namespace PellaRa.LineGene.Models
         {
             if (other == null) return false;
             if (this.DetectorName != other.DetectorName ||
+                this.tubeName != other.tubeName ||
                 this.IsKeepManualCalls != other.IsKeepManualCalls ||
                 this.DataKind != other.DataKind ||
                 this.XCtThreshold != other.XCtThreshold ||
@@ -111,6 +112,8 @@ namespace PellaRa.LineGene.Models
                 this.XCtThreshold = info.GetDouble("XCtThreshold");
                 this.YCtThreshold = info.GetDouble("YCtThreshold");
             }
+            if (readerSchema > 2)
+                this.tubeName = info.GetString("TubeName");
 
         }
 
@@ -123,6 +126,7 @@ namespace PellaRa.LineGene.Models
             info.AddValue("CycleIndex", this.CycleIndex);
             info.AddValue("XCtThreshold", this.XCtThreshold);
             info.AddValue("YCtThreshold", this.YCtThreshold);
+            info.AddValue("TubeName", this.tubeName);
         }
 
         #endregion // ISerializable 成员

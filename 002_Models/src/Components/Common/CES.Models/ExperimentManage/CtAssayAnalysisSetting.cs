@@ -7,7 +7,7 @@ namespace PellaRa.LineGene.Models
     [Serializable]
     public class CtAssayAnalysisSetting : ICesModel<CtAssayAnalysisSetting>, ISerializable
     {
-        const int schema = 2;
+        const int schema = 3;
 
         private string _detectorName;
         /// <summary>
@@ -17,7 +17,7 @@ namespace PellaRa.LineGene.Models
         {
             get
             {
-                if (_detectorName == null) return this.Assay.Detector.Name;
+                if (_detectorName == null && this.Assay != null) return this.Assay.Detector.Name;
                 return _detectorName;
             }
             set
@@ -200,6 +200,8 @@ namespace PellaRa.LineGene.Models
             this.WellSettings = info.GetValue<WellBaselineSettingCollection>("WellSettings");
             if (schemaVersion > 1)
                 _assayName = info.GetString("AssayName");
+            if (schemaVersion > 2)
+                _tubeName = info.GetString("TubeName");
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -214,6 +216,7 @@ namespace PellaRa.LineGene.Models
             info.AddValue("BaselineEnd", (short)this.BaselineEnd);
             info.AddValue("WellSettings", this.WellSettings);
             info.AddValue("AssayName", AssayName);
+            info.AddValue("TubeName", TubeName);
         }
         #endregion
     }
