@@ -95,5 +95,14 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.True(setting.AreEqual(setting.DeepClone()));
             Assert.False(setting.AreEqual(new Json.ReportPrintSetting { HospitalName = "H2" }));
         }
+
+        [Fact]
+        public void M7_AnalysisSettingsWithoutAssayCompareAndReferenceWellCounts()
+        {
+            Assert.True(new CtAssayAnalysisSetting().AreEqual(new CtAssayAnalysisSetting()));
+            Assert.True(new Json.CtAssayAnalysisSetting().DeepClone().AreEqual(new Json.CtAssayAnalysisSetting()));
+            Assert.True(new Json.MeltAssayAnalysisSetting().AreEqual(new Json.MeltAssayAnalysisSetting()));
+            Assert.False(new HRMAnalysisSetting { ReferenceWellIndex = 5 }.AreEqual(new HRMAnalysisSetting()));
+        }
     }
 }
