@@ -78,5 +78,27 @@ namespace PellaRa.LineGene.Models.Tests
             wells.Add(new Well(96));
             Assert.Equal(97, wells.Count);
         }
+
+        [Fact]
+        public void M7_CloneOfWellResultsAndJsonAnalysisInfoCopiesTheirData()
+        {
+            var hrm = new HRMWcResult(0, "D1", 1) { AlignedData = new[] { 1.0 }, DifferenceData = new[] { 2.0 }, TempData = new[] { 3.0 } };
+            var hrmCopy = hrm.DeepClone();
+            hrmCopy.AlignedData[0] = hrmCopy.DifferenceData[0] = hrmCopy.TempData[0] = 9;
+            Assert.Equal(new[] { 1.0, 2.0, 3.0 }, new[] { hrm.AlignedData[0], hrm.DifferenceData[0], hrm.TempData[0] });
+
+            var melt = new MeltWcResult(1, 0) { Intensities = new[] { 1.0 }, Derivatives = new[] { 2.0 } };
+            var meltCopy = melt.DeepClone();
+            meltCopy.Intensities[0] = meltCopy.Derivatives[0] = 9;
+            Assert.Equal(new[] { 1.0, 2.0 }, new[] { melt.Intensities[0], melt.Derivatives[0] });
+
+            var info = new JsonModel.AnalysisInfo { Setting = new JsonModel.AnalysisSetting(), QcSetting = new QcSetting() };
+            info.CtData.SetIntensities(1, 0, new[] { 1.0 });
+            info.MeltData.SetIntensities(1, 0, new[] { 2.0 });
+            var infoCopy = info.DeepClone();
+            Assert.True(info.CtData.AreEqual(infoCopy.CtData) && info.MeltData.AreEqual(infoCopy.MeltData), "raw data lost");
+            Assert.NotNull(infoCopy.Setting);
+            Assert.NotNull(infoCopy.QcSetting);
+        }
     }
 }

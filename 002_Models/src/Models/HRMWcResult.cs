@@ -58,12 +58,18 @@ namespace PellaRa.LineGene.Models
                     if (this.AlignedData[i] != other.AlignedData[i])
                         return false;
             }
+            if (this.Genotype != other.Genotype || !ArrayHelper.AreEqual(this.DifferenceData, other.DifferenceData) ||
+                !ArrayHelper.AreEqual(this.TempData, other.TempData))
+                return false;
             return true;
         }
 
         public HRMWcResult DeepClone()
         {
             HRMWcResult newInstance = (HRMWcResult)MemberwiseClone();
+            newInstance.AlignedData = ArrayHelper.DeepClone(this.AlignedData);
+            newInstance.DifferenceData = ArrayHelper.DeepClone(this.DifferenceData);
+            newInstance.TempData = ArrayHelper.DeepClone(this.TempData);
             return newInstance;
         }
 

@@ -102,7 +102,15 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public AnalysisInfo DeepClone()
         {
-            var item = new AnalysisInfo() { IsNeedAnalyzeAgain = IsNeedAnalyzeAgain };
+            var item = new AnalysisInfo()
+            {
+                IsNeedAnalyzeAgain = IsNeedAnalyzeAgain,
+                _ctData = CesModelHelper.DeepClone(_ctData),
+                _meltData = CesModelHelper.DeepClone(_meltData),
+                _setting = CesModelHelper.DeepClone(_setting),
+                _result = CesModelHelper.DeepClone(_result),
+                QcSetting = CesModelHelper.DeepClone(QcSetting)
+            };
             return item;
         }
 

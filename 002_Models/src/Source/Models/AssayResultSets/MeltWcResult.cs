@@ -82,8 +82,12 @@ namespace PellaRa.LineGene.Models
         {
             if (this.WellIndex != other.WellIndex ||
                    this.ChannelIndex != other.ChannelIndex ||
-                   this.ValidPeakCount != other.ValidPeakCount)
+                   this.ValidPeakCount != other.ValidPeakCount ||
+                   this.StartTemp != other.StartTemp ||
+                   this.EndTemp != other.EndTemp)
                 return false;
+            if (!ArrayHelper.AreEqual(this.Intensities, other.Intensities) ||
+                !ArrayHelper.AreEqual(this.Derivatives, other.Derivatives)) return false;
             if ((this.Peaks == null ? 0 : this.Peaks.Length) != (other.Peaks == null ? 0 : other.Peaks.Length)) return false;
             if (this.Peaks != null)
             {
@@ -106,6 +110,8 @@ namespace PellaRa.LineGene.Models
 
             if (this.Peaks != null)
                 obj.Peaks = this.Peaks.Select(x => x.DeepClone()).ToArray();
+            obj.Intensities = ArrayHelper.DeepClone(this.Intensities);
+            obj.Derivatives = ArrayHelper.DeepClone(this.Derivatives);
 
             return obj;
         }
