@@ -21,7 +21,7 @@ namespace PellaRa.LineGene.Models.JsonModel {
         }
 
         public bool AreEqual(HRMAssayResult other) {
-            if (this.DetectorName != other.DetectorName || this.ChannelIndex != other.ChannelIndex) return false;
+            if (this.DetectorName != other.DetectorName || this.ChannelIndex != other.ChannelIndex || this.PeakThreshold != other.PeakThreshold) return false;
             if (!CesModelHelper.AreEqual(this._hrmWcResults, other._hrmWcResults)) return false;
             return true;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Runtime.Serialization;
+using PellaRa.LineGene.Commons;
 
 namespace PellaRa.LineGene.Models.JsonModel {
     [Serializable]
@@ -29,11 +30,15 @@ namespace PellaRa.LineGene.Models.JsonModel {
             if (this.AlignedData != null) {
                 for (int i = 0; i < this.AlignedData.Length; i++) if (this.AlignedData[i] != other.AlignedData[i]) return false;
             }
+            if (this.Genotype != other.Genotype || !ArrayHelper.AreEqual(this.DifferenceData, other.DifferenceData) || !ArrayHelper.AreEqual(this.TempData, other.TempData)) return false;
             return true;
         }
 
         public HRMWcResult DeepClone() {
             HRMWcResult to = (HRMWcResult)this.MemberwiseClone();
+            to.AlignedData = ArrayHelper.DeepClone(this.AlignedData);
+            to.DifferenceData = ArrayHelper.DeepClone(this.DifferenceData);
+            to.TempData = ArrayHelper.DeepClone(this.TempData);
             return to;
         }
 

@@ -177,6 +177,10 @@ namespace PellaRa.LineGene.Models
                 return false;
             if (!CesModelHelper.AreEqual(SnpResult, other.SnpResult))
                 return false;
+            if (!CesModelHelper.AreEqual(HRMResult, other.HRMResult))
+                return false;
+            if (!CesModelHelper.AreEqual(RqResult, other.RqResult))
+                return false;
             if (!CesModelHelper.AreEqual(_exCtWcResults, other._exCtWcResults))
                 return false;
             return true;

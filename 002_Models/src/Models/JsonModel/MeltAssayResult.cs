@@ -49,7 +49,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
 		public bool AreEqual(MeltAssayResult other)
 		{
-			if (DetectorName != other.DetectorName || ChannelIndex != other.ChannelIndex)
+			if (DetectorName != other.DetectorName || ChannelIndex != other.ChannelIndex || PeakThreshold != other.PeakThreshold)
 			{
 				return false;
 			}

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Runtime.Serialization;
+using PellaRa.LineGene.Commons;
 
 namespace PellaRa.LineGene.Models.JsonModel
 {
@@ -65,7 +66,11 @@ namespace PellaRa.LineGene.Models.JsonModel
 
 		public bool AreEqual(MeltWcResult other)
 		{
-			if (WellIndex != other.WellIndex || ChannelIndex != other.ChannelIndex || ValidPeakCount != other.ValidPeakCount)
+			if (WellIndex != other.WellIndex || ChannelIndex != other.ChannelIndex || ValidPeakCount != other.ValidPeakCount || StartTemp != other.StartTemp || EndTemp != other.EndTemp)
+			{
+				return false;
+			}
+			if (!ArrayHelper.AreEqual(Intensities, other.Intensities) || !ArrayHelper.AreEqual(Derivatives, other.Derivatives))
 			{
 				return false;
 			}
@@ -94,6 +99,8 @@ namespace PellaRa.LineGene.Models.JsonModel
 				meltWcResult.Peaks = (from x in Peaks
 					select x.DeepClone()).ToArray();
 			}
+			meltWcResult.Intensities = ArrayHelper.DeepClone(Intensities);
+			meltWcResult.Derivatives = ArrayHelper.DeepClone(Derivatives);
 			return meltWcResult;
 		}
 

@@ -58,7 +58,7 @@ namespace PellaRa.LineGene.Models
 
 		public bool AreEqual(MeltAssayResult other)
 		{
-			if (DetectorName != other.DetectorName || ChannelIndex != other.ChannelIndex)
+			if (DetectorName != other.DetectorName || ChannelIndex != other.ChannelIndex || PeakThreshold != other.PeakThreshold)
 				return false;
 			if (!CesModelHelper.AreEqual(_wcResults, other._wcResults))
 				return false;

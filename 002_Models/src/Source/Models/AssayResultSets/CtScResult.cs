@@ -15,7 +15,7 @@ namespace PellaRa.LineGene.Models
         /// <summary>
         /// 模型的序列化架构版本
         /// </summary>
-        private const int schema = 3;
+        private const int schema = 4;
 
         /// <summary>
         /// Gets the sampe id.
@@ -163,6 +163,8 @@ namespace PellaRa.LineGene.Models
                 this.AssayName = info.GetString("AssayName");
             if (readerSchema > 2)
                 this.WellCount = info.GetInt16("WellCount");
+            if (readerSchema > 3)
+                this.Conslution = info.GetString("Conslution");
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -178,6 +180,7 @@ namespace PellaRa.LineGene.Models
             info.AddValue("ConcentrationMean", this.ConcentrationMean);
             info.AddValue("ConcentrationSD", this.ConcentrationSD);
             info.AddValue("WellCount", this.WellCount);
+            info.AddValue("Conslution", this.Conslution);
         }
         #endregion // ISerializable成员
     }
