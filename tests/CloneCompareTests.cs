@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using PellaRa.LineGene.Models;
 using Xunit;
 
@@ -77,6 +78,18 @@ namespace PellaRa.LineGene.Models.Tests
             wells.Unfreeze();
             wells.Add(new Well(96));
             Assert.Equal(97, wells.Count);
+        }
+
+        [Fact]
+        public void M7_QueryConditionsAndTemplatesCloneAndCompareByContent()
+        {
+            var cond = new QueryCond { Name = "SampleId", Operator = "=", Value = "S1" };
+            var query = new UpperExperQueryCond { queryConds = new List<QueryCond> { cond } };
+
+            Assert.True(query.AreEqual(new UpperExperQueryCond { queryConds = new List<QueryCond> { cond } }));
+            query.DeepClone().queryConds.Clear();
+            Assert.Single(query.queryConds);
+            Assert.False(new TemplateInfo { PlateType = 1 }.AreEqual(new TemplateInfo { PlateType = 2 }));
         }
     }
 }

@@ -121,5 +121,15 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.Throws<ArgumentException>(() => sample.Set(KnownColumns.Color, "#000000"));
             Assert.Equal("S1", sample.SampleId);
         }
+
+        [Fact]
+        public void M11_ClearedColumnNamesGiveNoColumns()
+        {
+            var setting = new ColumnSetting();
+
+            setting.SetColumnNames(ColumnHelper.Categoies.Query, null);
+
+            Assert.Null(setting.GetColumns(ColumnHelper.Categoies.Query));
+        }
     }
 }

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Text;
+using PellaRa.LineGene.Commons;
 using PellaRa.LineGene.Models;
 using Xunit;
 using Json = PellaRa.LineGene.Models.JsonModel;
@@ -74,6 +76,35 @@ namespace PellaRa.LineGene.Models.Tests
             string path = Path.GetTempFileName();
             ModelFileHelper.CreateModelFile<Experiment>(path).Save(e);
             Assert.True(e.AreEqual(ModelFileHelper.CreateModelFile<Experiment>(path).Load()));
+        }
+
+        [Fact]
+        public void M4_JsonKeepsNonAsciiTextAndReadsOlderTemplates()
+        {
+            var experiment = JsonExperiments.Relative48(0);
+            experiment.ExperimentProperty.ExperimentName = "Prüfung 样本";
+            var stream = new MemoryStream();
+            new ModelSerializer2<Json.Experiment>(null).Save(stream, experiment);
+
+            var loaded = new ModelSerializer2<Json.Experiment>(null).Load(new MemoryStream(stream.ToArray()));
+            Assert.Equal("Prüfung 样本", loaded.ExperimentProperty.ExperimentName);
+
+            string schema1 = "{\"schema\":1,\"TemplateID\":3,\"TemplateCategory\":null,\"TemplateName\":\"T1\",\"TemplateFullPath\":null,"
+                + "\"CreateTime\":\"2020-01-01T00:00:00\",\"UpdateTime\":\"2020-01-02T00:00:00\"}";
+            var template = new ModelSerializer2<TemplateInfo>(null).Load(new MemoryStream(Encoding.ASCII.GetBytes(schema1)));
+            Assert.Equal(("T1", 0), (template.TemplateName, template.PlateType));
+        }
+
+        [Fact]
+        public void M5_WellWithoutTaskListConverts()
+        {
+            string json = JsonUtils.SerializeObject(JsonExperiments.Relative48(0));
+            int at = json.IndexOf("\"tasks\":[]");
+
+            var e = JsonUtils.DeserializeObject<Json.Experiment>(json.Remove(at, 10).Insert(at, "\"tasks\":null")).Convert();
+
+            Assert.Empty(e.Plate.Wells[1].Tasks);
+            Assert.Equal("GeneA", e.GetAssay(0, 0).Name);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using PellaRa.LineGene.Commons;
 using PellaRa.LineGene.Models;
@@ -86,14 +87,16 @@ namespace PellaRa.LineGene.Models.Tests
         }
 
         [Fact]
-        public void M2_FileWithoutPropertyBlockFailsToLoad()
+        public void M2_FileWithoutPropertyBlockLoadsWithoutProperties()
         {
+            var experiment = TestExperiments.Relative96();
             string path = Path.GetTempFileName();
-            ModelFileHelper.CreateModelFile<Experiment>(path).Save(TestExperiments.Relative96());
+            ModelFileHelper.CreateModelFile<Experiment>(path).Save(experiment);
 
-            var e = Assert.Throws<ModelFileLoadException>(() => ModelFileHelper.CreateModelFile2<Experiment>(path).Load());
+            var data = ModelFileHelper.CreateModelFile2<Experiment>(path).Load();
 
-            Assert.Equal(ModelDeserializeException.ErrContent, ((ModelDeserializeException)e.InnerException).ErrorCode);
+            Assert.True(experiment.AreEqual(data.Model));
+            Assert.Null(data.Properties);
         }
 
         [Fact]
@@ -159,6 +162,17 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.Equal("invalid type : a16", Assert.Throws<Exception>(() => binder.BindToType("PCR", "a16")).Message);
             Assert.Contains("zz9", Assert.Throws<Exception>(() => binder.FindTypeByName("zz9")).Message);
             Assert.Throws<Exception>(() => binder.FindNameByType(typeof(ModelFileTests)));
+        }
+
+        [Fact]
+        public void M6_DeserializeRefusesTypesTheBinderDoesNotKnow()
+        {
+            var stream = new MemoryStream();
+            new BinaryFormatter().Serialize(stream, new TemplateInfo { TemplateName = "T1" });
+
+            var e = Assert.Throws<Exception>(() => SerializationHelper.Deserialize<TemplateInfo>(stream.ToArray()));
+
+            Assert.StartsWith("invalid assemblyName : PellaRa.LineGene.Models", e.Message);
         }
     }
 }

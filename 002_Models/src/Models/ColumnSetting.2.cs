@@ -96,7 +96,7 @@ namespace PellaRa.LineGene.Models
 
             if (columnNames == null || columnNames.Length == 0)
             {
-                _columnNameCache[categoryName] = columnNames;
+                _columnNameCache[categoryName] = columnNames ?? new string[0];
                 _properties.Set(categoryName, null);
             }
             else

@@ -53,6 +53,7 @@ namespace PellaRa.LineGene.Models
                 }
                 catch (Exception ex)
                 {
+                    stream.Seek(0, SeekOrigin.Begin);
                     using (StreamReader reader = new StreamReader(stream))
                     {
                         return JsonUtils.DeserializeObject<T>(reader.ReadToEnd());
@@ -112,7 +113,7 @@ namespace PellaRa.LineGene.Models
         public void Save(Stream stream, T model)
         {
             string str = JsonUtils.SerializeObject<T>(model);
-            byte[] byData = System.Text.Encoding.ASCII.GetBytes(str);
+            byte[] byData = System.Text.Encoding.UTF8.GetBytes(str);
             stream.Write(byData, 0, byData.Count());
             stream.Flush();
             stream.Close();

@@ -33,7 +33,8 @@ public class TemplateInfo : ICesModel<TemplateInfo>, ISerializable
             && TemplateName == other.TemplateName
             && TemplateFullPath == other.TemplateFullPath
             && CreateTime == other.CreateTime
-            && UpdateTime == other.UpdateTime;
+            && UpdateTime == other.UpdateTime
+            && PlateType == other.PlateType;
     }
     #endregion
 
@@ -49,7 +50,7 @@ public class TemplateInfo : ICesModel<TemplateInfo>, ISerializable
         TemplateFullPath = info.GetValue<string>("TemplateFullPath");
         CreateTime = info.GetValue<DateTime>("CreateTime");
         UpdateTime = info.GetValue<DateTime>("UpdateTime");
-        if (true)
+        if (version > 1)
         {
             this.PlateType = info.GetValue<int>("PlateType");
         }

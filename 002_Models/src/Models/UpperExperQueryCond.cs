@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using PellaRa.LineGene.Commons;
 using System.Runtime.Serialization;
 
@@ -22,14 +23,18 @@ public class UpperExperQueryCond : ICesModel<UpperExperQueryCond>, ISerializable
 
     public UpperExperQueryCond DeepClone()
     {
-        return (UpperExperQueryCond)this.MemberwiseClone();
+        var copy = (UpperExperQueryCond)this.MemberwiseClone();
+        copy.queryConds = queryConds?.ConvertAll(x => CesModelHelper.DeepClone(x));
+        return copy;
     }
 
     public bool AreEqual(UpperExperQueryCond other)
     {
         if (other == null) return false;
         return isDeleted == other.isDeleted &&
-            queryConds == other.queryConds;
+            (queryConds == other.queryConds || queryConds != null && other.queryConds != null
+                && queryConds.Count == other.queryConds.Count
+                && queryConds.Zip(other.queryConds, (x, y) => CesModelHelper.AreEqual(x, y)).All(x => x));
     }
     #endregion
 

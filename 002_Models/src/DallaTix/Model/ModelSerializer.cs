@@ -93,7 +93,11 @@ namespace PellaRa.LineGene.Models
                     var model = (T)serializer.Deserialize(zip);
 
                     serializer = SerializationHelper.CreateFormatter(typeof(StringProperties));
-                    exProperties = (StringProperties)serializer.Deserialize(zip);
+                    // Save writes no property block when its exProperties is null
+                    var rest = new MemoryStream();
+                    zip.CopyTo(rest);
+                    rest.Seek(0, SeekOrigin.Begin);
+                    exProperties = rest.Length == 0 ? null : (StringProperties)serializer.Deserialize(rest);
 
                     return model;
                 }

@@ -41,7 +41,7 @@ namespace PellaRa.LineGene.Models.Serialization
         {
             using (MemoryStream ms = new MemoryStream())
             {
-                IFormatter formatter = new BinaryFormatter();
+                IFormatter formatter = CreateFormatter(typeof(T));
                 formatter.Serialize(ms, obj);
                 ms.Seek(0, SeekOrigin.Begin);
                 return ms.ToArray();
@@ -52,7 +52,7 @@ namespace PellaRa.LineGene.Models.Serialization
         {
             using (MemoryStream ms = new MemoryStream(data))
             {
-                IFormatter formatter = new BinaryFormatter();
+                IFormatter formatter = CreateFormatter(typeof(T));
                 ms.Seek(0, SeekOrigin.Begin);
                 return (T)formatter.Deserialize(ms);
             }

@@ -303,7 +303,7 @@ namespace PellaRa.LineGene.Models
             var well = new Well(source.WellIndex);
             well.SampleId = source.SampleId;
             well.GroupIndex = source.GroupIndex;
-            foreach (var task in source.Tasks)
+            foreach (var task in source.Tasks ?? Enumerable.Empty<JsonModel.DetectorTask>())
             {
                 if (task != null && task.AssayTasks.Count > 0)
                 {
