@@ -35,6 +35,7 @@ namespace PellaRa.LineGene.Models
                 return new string[]{
                     Categoies.Sample,
                     Categoies.AbsoluteReport,
+                    Categoies.HRMReport,
                     Categoies.SnpReport,
                     Categoies.Query,
                     Categoies.QueryCond,

@@ -30,7 +30,7 @@ public class QueryCond : ICesModel<QueryCond>, ISerializable
         if (other == null) return false;
         return Name == other.Name
             && Operator == other.Operator
-            && Value == other.Value;
+            && Equals(Value, other.Value);
     }
     #endregion
 

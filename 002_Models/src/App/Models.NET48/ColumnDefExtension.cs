@@ -45,6 +45,10 @@ namespace PellaRa.LineGene.Models
                     {
                         return System.Drawing.Color.FromArgb(255, Convert.ToInt32(value.Substring(1, 1) + value.Substring(1, 1), 16), Convert.ToInt32(value.Substring(2, 1) + value.Substring(2, 1), 16), Convert.ToInt32(value.Substring(3, 1) + value.Substring(3, 1), 16));
                     }
+                    else if (value.Length == 9)
+                    {
+                        return System.Drawing.Color.FromArgb(Convert.ToInt32(value.Substring(1), 16));
+                    }
                 }
                 else
                 {

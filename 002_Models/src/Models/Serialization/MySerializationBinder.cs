@@ -192,7 +192,7 @@ namespace PellaRa.LineGene.Models.Serialization
 
         public void RegistryType(Type type, string name)
         {
-            if (!(type is ISerializable))
+            if (!typeof(ISerializable).IsAssignableFrom(type))
                 throw new Exception(String.Format("类型（{0}）没有实现ISerializable接口。", type));
 
             foreach (var item in ModelTypes)

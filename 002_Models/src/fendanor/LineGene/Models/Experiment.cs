@@ -144,6 +144,7 @@ namespace PellaRa.LineGene.Models
                         if (pStep.IsScan)
                         {
                             stageIndexes.Add(iStage);
+                            break;
                         }
                     }
                 }
