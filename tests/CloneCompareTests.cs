@@ -126,5 +126,17 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.NotNull(infoCopy.Setting);
             Assert.NotNull(infoCopy.QcSetting);
         }
+
+        [Fact]
+        public void M7_QueryConditionsAndTemplatesCloneAndCompareByContent()
+        {
+            var cond = new QueryCond { Name = "SampleId", Operator = "=", Value = "S1" };
+            var query = new UpperExperQueryCond { queryConds = new List<QueryCond> { cond } };
+
+            Assert.True(query.AreEqual(new UpperExperQueryCond { queryConds = new List<QueryCond> { cond } }));
+            query.DeepClone().queryConds.Clear();
+            Assert.Single(query.queryConds);
+            Assert.False(new TemplateInfo { PlateType = 1 }.AreEqual(new TemplateInfo { PlateType = 2 }));
+        }
     }
 }
