@@ -87,5 +87,35 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.Null(data.GetIntensities(5, 1));
             Assert.Equal(3, data.GetCycleCount());
         }
+    
+
+        [Fact]
+        public void M13_RuntimeInfoUpdateCopiesAutoGaining()
+        {
+            var reported = new RuntimeInfo { IsAutoGaining = true, RunCycle = 3 };
+            var info = new RuntimeInfo();
+            info.UpdateFrom(reported);
+            Assert.True(info.AreEqual(reported));
+
+            var jsonReported = new JsonModel.RuntimeInfo { IsAutoGaining = true, RunCycle = 3 };
+            var jsonInfo = new JsonModel.RuntimeInfo();
+            jsonInfo.UpdateFrom(jsonReported);
+            Assert.True(jsonInfo.AreEqual(jsonReported));
+        }
+
+        [Fact]
+        public void M13_JsonStageCloneKeepsStepTempStatAndMeltScanStepIsFound()
+        {
+            var stage = new JsonModel.RunStage(3) { StepTempStat = false };
+            stage.Steps.Add(new JsonModel.RunStep(stage) { TargetTemp = 60 });
+            stage.Steps.Add(new JsonModel.RunStep(stage) { TargetTemp = 95, IsScan = true });
+            Assert.False(stage.DeepClone().StepTempStat);
+            Assert.Equal(new[] { false, true }, stage.Steps.Select(s => s.IsMeltScanStep));
+
+            var melt = new RunStage(RunStageType.Melting);
+            melt.Steps.Add(new RunStep { TargetTemp = 60 });
+            melt.Steps.Add(new RunStep { TargetTemp = 95, IsScan = true });
+            Assert.Equal(new[] { false, true }, melt.Steps.Select(s => s.IsMeltScanStep));
+        }
     }
 }

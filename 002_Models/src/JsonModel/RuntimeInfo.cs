@@ -67,6 +67,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             RunStepLeaveSeconds = other.RunStepLeaveSeconds;
             remainingTime = other.remainingTime;
             CycleCount = other.CycleCount;
+            IsAutoGaining = other.IsAutoGaining;
             Temp4 = other.Temp4;
             Temp5 = other.Temp5;
             Temp6 = other.Temp6;

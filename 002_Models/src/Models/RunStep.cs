@@ -89,8 +89,8 @@ namespace PellaRa.LineGene.Models
             get
             {
                 if (this.Stage.StageType == RunStageType.Melting & this.IsScan)
-                    return false;
-                else return true;
+                    return true;
+                else return false;
             }
         }
 

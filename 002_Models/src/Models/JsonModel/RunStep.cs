@@ -124,9 +124,9 @@ namespace PellaRa.LineGene.Models.JsonModel
             get
             {
                 if ((this.Stage.StageType == 3) && (IsScan))
-                    return false;
-                else
                     return true;
+                else
+                    return false;
             }
         }
 

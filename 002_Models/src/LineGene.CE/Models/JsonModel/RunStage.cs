@@ -79,6 +79,7 @@ namespace PellaRa.LineGene.Models.JsonModel
                 StageType = StageType,
                 CycleCount = CycleCount,
                 StepHoldingSeconds = StepHoldingSeconds,
+                StepTempStat = StepTempStat,
                 Steps = Steps.DeepClone()
             };
             copy.Steps.Stage = copy;
