@@ -92,5 +92,14 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.False(scan.IsScanLine(3));
             Assert.True(scan.AreEqual(SerializationHelper.DeepClone(scan)));
         }
+    
+
+        [Fact]
+        public void M14_GainSettingKeepsPmtVoltageGains()
+        {
+            var gain = new GainSetting { PMTVoltageGain1 = 600, PMTVoltageGain8 = 650 };
+            foreach (var copy in new[] { gain.DeepClone(), SerializationHelper.DeepClone(gain) })
+                Assert.Equal((600, 650), (copy.PMTVoltageGain1, copy.PMTVoltageGain8));
+        }
     }
 }

@@ -132,6 +132,10 @@ namespace PellaRa.LineGene.Models
             if (CrosstalkStartCycleGain != other.CrosstalkStartCycleGain) return false;
             if (BaselineStartCycleGain != other.BaselineStartCycleGain) return false;
             if (MaxGainNum != other.MaxGainNum) return false;
+            if (PMTVoltageGain1 != other.PMTVoltageGain1 || PMTVoltageGain2 != other.PMTVoltageGain2
+                || PMTVoltageGain3 != other.PMTVoltageGain3 || PMTVoltageGain4 != other.PMTVoltageGain4
+                || PMTVoltageGain5 != other.PMTVoltageGain5 || PMTVoltageGain6 != other.PMTVoltageGain6
+                || PMTVoltageGain7 != other.PMTVoltageGain7 || PMTVoltageGain8 != other.PMTVoltageGain8) return false;
             return true;
         }
 
@@ -145,13 +149,21 @@ namespace PellaRa.LineGene.Models
                 CrosstalkStartCycleGain = this.CrosstalkStartCycleGain,
                 BaselineStartCycleGain = this.BaselineStartCycleGain,
                 MaxGainNum = this.MaxGainNum,
+                PMTVoltageGain1 = this.PMTVoltageGain1,
+                PMTVoltageGain2 = this.PMTVoltageGain2,
+                PMTVoltageGain3 = this.PMTVoltageGain3,
+                PMTVoltageGain4 = this.PMTVoltageGain4,
+                PMTVoltageGain5 = this.PMTVoltageGain5,
+                PMTVoltageGain6 = this.PMTVoltageGain6,
+                PMTVoltageGain7 = this.PMTVoltageGain7,
+                PMTVoltageGain8 = this.PMTVoltageGain8,
             };
             return clone;
         }
         #endregion
 
         #region ISerializable ≥…‘±
-        private const int schema = 0x03;
+        private const int schema = 0x04;
         protected GainSetting(SerializationInfo info, StreamingContext context)
         {
             int schema = info.GetInt32("schema");
@@ -161,6 +173,17 @@ namespace PellaRa.LineGene.Models
             this.CrosstalkStartCycleGain = info.GetInt32("CrosstalkStartCycleGain");
             this.BaselineStartCycleGain = info.GetInt32("BaselineStartCycleGain");
             this.MaxGainNum = info.GetInt32("MaxGainNum");
+            if (schema > 3)
+            {
+                this.PMTVoltageGain1 = info.GetInt32("PMTVoltageGain1");
+                this.PMTVoltageGain2 = info.GetInt32("PMTVoltageGain2");
+                this.PMTVoltageGain3 = info.GetInt32("PMTVoltageGain3");
+                this.PMTVoltageGain4 = info.GetInt32("PMTVoltageGain4");
+                this.PMTVoltageGain5 = info.GetInt32("PMTVoltageGain5");
+                this.PMTVoltageGain6 = info.GetInt32("PMTVoltageGain6");
+                this.PMTVoltageGain7 = info.GetInt32("PMTVoltageGain7");
+                this.PMTVoltageGain8 = info.GetInt32("PMTVoltageGain8");
+            }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -172,6 +195,14 @@ namespace PellaRa.LineGene.Models
             info.AddValue("CrosstalkStartCycleGain", CrosstalkStartCycleGain);
             info.AddValue("BaselineStartCycleGain", BaselineStartCycleGain);
             info.AddValue("MaxGainNum", MaxGainNum);
+            info.AddValue("PMTVoltageGain1", PMTVoltageGain1);
+            info.AddValue("PMTVoltageGain2", PMTVoltageGain2);
+            info.AddValue("PMTVoltageGain3", PMTVoltageGain3);
+            info.AddValue("PMTVoltageGain4", PMTVoltageGain4);
+            info.AddValue("PMTVoltageGain5", PMTVoltageGain5);
+            info.AddValue("PMTVoltageGain6", PMTVoltageGain6);
+            info.AddValue("PMTVoltageGain7", PMTVoltageGain7);
+            info.AddValue("PMTVoltageGain8", PMTVoltageGain8);
         }
         #endregion
     }

@@ -17,6 +17,7 @@ namespace PellaRa.LineGene.Models
         public bool AreEqual(DyeReferenceGain other)
         {
             if (this.DyeName != other.DyeName
+                || this.Channel != other.Channel
                 || this.Gain != other.Gain)
                 return false;
             return true;
