@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using PellaRa.LineGene.Commons;
 using PellaRa.LineGene.Models;
 using Xunit;
 using Json = PellaRa.LineGene.Models.JsonModel;
@@ -74,6 +75,24 @@ namespace PellaRa.LineGene.Models.Tests
             string path = Path.GetTempFileName();
             ModelFileHelper.CreateModelFile<Experiment>(path).Save(e);
             Assert.True(e.AreEqual(ModelFileHelper.CreateModelFile<Experiment>(path).Load()));
+        }
+    
+
+        [Fact]
+        public void M4_JsonCalibrationAndOlderStepLoadBack()
+        {
+            var calibration = new Json.Calibration { FlrProportion = new CaliFlrProportion { Proportions = new[] { 1.0, 0.8 } }, PassiveReferenceDyeName = "ROX" };
+            calibration.Gain = new Json.CaliGain { GainType = 1, AutoGainTargetIntensities = new[] { 5000.0 }, AutoGainWellIndexes = new short[] { 0, 47 } };
+            var loaded = JsonUtils.DeserializeObject<Json.Calibration>(JsonUtils.SerializeObject(calibration));
+            Assert.Equal(new short[] { 0, 47 }, loaded.Gain.AutoGainWellIndexes);
+            Assert.Equal(new[] { 1.0, 0.8 }, loaded.FlrProportion?.Proportions);
+            Assert.Equal("ROX", loaded.PassiveReferenceDyeName);
+            Assert.True(calibration.AreEqual(loaded));
+
+            string step = JsonUtils.SerializeObject(new Json.RunStep { TargetTemp = 60 });
+            Assert.Contains("\"tempNp\":0,\"timeNp\":0,", step);
+            var older = JsonUtils.DeserializeObject<Json.RunStep>(step.Replace("\"tempNp\":0,\"timeNp\":0,", ""));
+            Assert.Equal(60, older.TargetTemp);
         }
     }
 }

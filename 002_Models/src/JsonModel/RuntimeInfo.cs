@@ -117,8 +117,8 @@ namespace PellaRa.LineGene.Models.JsonModel
             newsb.AppendFormat("RunStepLeaveSeconds={0}", RunStepLeaveSeconds).Append(",");
             newsb.AppendFormat("remainingTime={0}", remainingTime).Append(",");
             newsb.AppendFormat("IsAutoGaining={0}", IsAutoGaining).Append(",");
-            newsb.AppendFormat("Temp4={0}", Temp4);
-            newsb.AppendFormat("Temp5={0}", Temp5);
+            newsb.AppendFormat("Temp4={0}", Temp4).Append(",");
+            newsb.AppendFormat("Temp5={0}", Temp5).Append(",");
             newsb.AppendFormat("Temp6={0}", Temp6);
             return newsb.ToString();
         }

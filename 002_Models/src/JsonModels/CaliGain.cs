@@ -52,6 +52,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             try
             {
                 AutoGainTargetIntensities = info.GetValue<double[]>("autoGainTargetIntensities");
+                AutoGainWellIndexes = info.GetValue<short[]>("autoGainWellIndexes");
             }
             catch (Exception)
             {
@@ -63,6 +64,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             info.AddValue("gainType", (byte)GainType);
             info.AddValue("gains", Gains);
             info.AddValue("autoGainTargetIntensities", AutoGainTargetIntensities);
+            info.AddValue("autoGainWellIndexes", AutoGainWellIndexes);
         }
 
         #endregion

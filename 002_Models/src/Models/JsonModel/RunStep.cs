@@ -262,8 +262,10 @@ namespace PellaRa.LineGene.Models.JsonModel
             try { LadderTemps = info.GetValue<double[]>("ladderTemps"); }
             catch (Exception) { }
 
-            tempNp = info.GetByte("tempNp");
-            timeNp = info.GetByte("timeNp");
+            try { tempNp = info.GetByte("tempNp"); }
+            catch (Exception) { }
+            try { timeNp = info.GetByte("timeNp"); }
+            catch (Exception) { }
 
             IsContinueScan = false;//默认false
 

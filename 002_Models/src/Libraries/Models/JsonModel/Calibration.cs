@@ -80,15 +80,27 @@ namespace PellaRa.LineGene.Models.JsonModel
             bool crosstalkEnabled = info.GetBoolean("crosstalkEnabled");
             if(crosstalkEnabled)
                 Crosstalk = info.GetValue<CaliCrosstalk>("crosstalk");
+            try
+            {
+                if (flrProportionEnabled)
+                    FlrProportion = info.GetValue<CaliFlrProportion>("flrProportion");
+                PassiveReferenceDyeName = info.GetString("passiveReferenceDyeName");
+            }
+            catch (Exception)
+            {
+            }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             info.AddValue("flrProportionEnabled", FlrProportionEnabled);
+            if (FlrProportionEnabled)
+                info.AddValue("flrProportion", FlrProportion);
             info.AddValue("gain", Gain);
             info.AddValue("crosstalkEnabled", CrosstalkEnabled);
             if(CrosstalkEnabled)
                 info.AddValue("crosstalk", Crosstalk);
+            info.AddValue("passiveReferenceDyeName", PassiveReferenceDyeName);
         }
         #endregion
     }

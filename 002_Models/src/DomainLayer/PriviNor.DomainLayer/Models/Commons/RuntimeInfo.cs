@@ -137,8 +137,8 @@ namespace PellaRa.LineGene.Models
             builder.AppendFormat("RunStepLeaveSeconds={0}", RunStepLeaveSeconds).Append(",");
             builder.AppendFormat("remainingTime={0}", remainingTime).Append(",");
             builder.AppendFormat("IsAutoGaining={0}", IsAutoGaining).Append(",");
-            builder.AppendFormat("Temp4={0}", Temp4);
-            builder.AppendFormat("Temp5={0}", Temp5);
+            builder.AppendFormat("Temp4={0}", Temp4).Append(",");
+            builder.AppendFormat("Temp5={0}", Temp5).Append(",");
             builder.AppendFormat("Temp6={0}", Temp6);
             return builder.ToString();
         }
