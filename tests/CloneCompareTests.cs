@@ -1,6 +1,7 @@
 using System;
 using PellaRa.LineGene.Models;
 using Xunit;
+using Json = PellaRa.LineGene.Models.JsonModel;
 
 namespace PellaRa.LineGene.Models.Tests
 {
@@ -77,6 +78,21 @@ namespace PellaRa.LineGene.Models.Tests
             wells.Unfreeze();
             wells.Add(new Well(96));
             Assert.Equal(97, wells.Count);
+        }
+
+        [Fact]
+        public void M7_ClonesKeepGroupIndexTaskSettingsAssayValuesAndSampleName()
+        {
+            Assert.Equal(2, new Well(5) { GroupIndex = 2 }.DeepClone().GroupIndex);
+            Assert.Equal(2, new Json.Well(5) { GroupIndex = 2 }.DeepClone().GroupIndex);
+            var task = new Json.DetectorTask { TaskType = 2, TaskName = "Standard", IsNeedKnownConcentration = true, KnownConcentration = 100 }.DeepClone();
+            Assert.Equal((2, "Standard", true, 100.0), (task.TaskType, task.TaskName, task.IsNeedKnownConcentration, task.KnownConcentration));
+            var assay = new Json.Assay { Dye = new Json.Dye("HEX", 2, false), ChannelIndex = 1, ReferenceConcentration = 12345, ReferenceCt = 30, PrintReferenceValue = "p", Judgement = NegativeJudgementTargets.Ct };
+            assay.Properties["Note"] = "n";
+            var copy = assay.DeepClone();
+            Assert.Equal(((double?)12345, (double?)30, "p", NegativeJudgementTargets.Ct, (byte)1, "n"), (copy.ReferenceConcentration, copy.ReferenceCt, copy.PrintReferenceValue, copy.Judgement, copy.ChannelIndex, copy.Properties["Note"]));
+            Assert.True(assay.Dye.AreEqual(copy.Dye));
+            Assert.Equal("Patient", new Json.Sample("S1") { SampleName = "Patient" }.DeepClone().SampleName);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using PellaRa.LineGene.Models;
 using Xunit;
+using Json = PellaRa.LineGene.Models.JsonModel;
 
 namespace PellaRa.LineGene.Models.Tests
 {
@@ -84,6 +85,26 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.Empty(e.RawData);
             Assert.Null(e.RunInfo.SerialNo);
             Assert.Equal("S1", e.GetReferenceSampleId());
+        }
+
+        [Fact]
+        public void M8_TaskWithoutAssayDoesNotStopAddingAssaysByChannel()
+        {
+            var d1 = TestExperiments.Relative96().Detector_Collection[0];
+            var task = new DetectorTask();
+            task.AssayTasks.Add(new AssayTask(99, "Old"));
+            task.AddAssayTask(d1.Assays[1], AssayTaskType.Unknown);
+            task.AddAssayTask(d1.Assays[0], AssayTaskType.Unknown);
+            Assert.Equal(new[] { "Old", "A", "B" }, task.AssayTasks.Select(x => x.AssayName));
+
+            var jd = new Json.Detector { Name = "D1" };
+            jd.Assays.Add(new Json.Assay { Name = "A", Dye = new Json.Dye("FAM", 1, false) });
+            jd.Assays.Add(new Json.Assay { Name = "B", Dye = new Json.Dye("HEX", 2, false), ChannelIndex = 1 });
+            var jt = new Json.DetectorTask();
+            jt.AssayTasks.Add(new Json.AssayTask(99, "Old"));
+            jt.AddAssayTask(jd.Assays[1], 1);
+            jt.AddAssayTask(jd.Assays[0], 1);
+            Assert.Equal(new[] { "Old", "A", "B" }, jt.AssayTasks.Select(x => x.AssayName));
         }
     }
 }

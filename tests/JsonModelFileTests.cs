@@ -75,5 +75,21 @@ namespace PellaRa.LineGene.Models.Tests
             ModelFileHelper.CreateModelFile<Experiment>(path).Save(e);
             Assert.True(e.AreEqual(ModelFileHelper.CreateModelFile<Experiment>(path).Load()));
         }
+
+        [Fact]
+        public void M4_JsonExperimentKeepsOmittedWellSampleColumnsAndAssayDetector()
+        {
+            var experiment = JsonExperiments.Relative48(0);
+            experiment.Plate.Wells[0].Omit = true;
+            experiment.SamplesCollection[0].Set("Item00", "Ward 3");
+            string path = Path.GetTempFileName();
+            ModelFileHelper.CreateModelFile3<Json.Experiment>(path).Save(experiment);
+
+            var loaded = ModelFileHelper.CreateModelFile3<Json.Experiment>(path).Load();
+
+            Assert.True(loaded.Plate.Wells[0].Omit);
+            Assert.Equal("Ward 3", loaded.SamplesCollection[0].Get("Item00"));
+            Assert.Same(loaded.DetectorCollection[0], loaded.DetectorCollection[0].Assays[0].Detector);
+        }
     }
 }

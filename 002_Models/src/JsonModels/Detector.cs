@@ -74,6 +74,7 @@ namespace PellaRa.LineGene.Models.JsonModel
                 TubeArrangement = "Horizontal";
             }
             Assays = info.GetValue<AssayCollection>("assayList");
+            Assays.Detector = this;
             IsEndogenousControl = info.GetBoolean("endogenousControl");
         }
 

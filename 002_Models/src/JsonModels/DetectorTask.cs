@@ -69,6 +69,10 @@ namespace PellaRa.LineGene.Models.JsonModel
         {
             return new DetectorTask
             {
+                TaskType = TaskType,
+                TaskName = TaskName,
+                IsNeedKnownConcentration = IsNeedKnownConcentration,
+                KnownConcentration = KnownConcentration,
                 _detectorName = DetectorName,
                 AssayTasks = AssayTasks.DeepClone(),
             };

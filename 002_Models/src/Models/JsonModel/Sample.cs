@@ -67,6 +67,10 @@ namespace PellaRa.LineGene.Models.JsonModel
             try { this.SampleName = info.GetString("sampleName"); }
             catch (Exception) { }
 
+            this.Properties = new StringProperties();
+            try { this.Properties = info.GetValue<StringProperties>("properties"); }
+            catch (Exception) { }
+
             this.RenderSetting = info.GetValue<RenderSetting>("renderSetting");
         }
 
@@ -74,6 +78,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         {
             info.AddValue("sampleId", this.SampleId);
             info.AddValue("sampleName", this.SampleName);
+            info.AddValue("properties", this.Properties);
             info.AddValue("renderSetting", this.RenderSetting);
         }
 
@@ -97,6 +102,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         {
             Sample clonedSample = new Sample(SampleId)
             {
+                SampleName = SampleName,
                 Properties = Properties.DeepClone(),
                 RenderSetting = RenderSetting==null?null:RenderSetting.DeepClone()
             };

@@ -25,7 +25,7 @@ namespace PellaRa.LineGene.Models
         /// <param name="item">插入的项目。</param>
         protected override void InsertItem(int index, AssayTask item)
         {
-            if (Count > 0 && item.Assay != null && this[0].Assay.Detector != item.Assay.Detector)
+            if (Count > 0 && item.Assay != null && this[0].Assay != null && this[0].Assay.Detector != item.Assay.Detector)
                 throw new Exception("Only can add assay belong to same detector.");
 
             //如果试剂有荧光角色，则按荧光角色排序
@@ -34,7 +34,8 @@ namespace PellaRa.LineGene.Models
             {
                 for (int i = 0; i < this.Count; i++)
                 {
-                    if (item.Assay.Dye.Channel < this[i].Assay.Dye.Channel)
+                    if (this[i].Assay != null && this[i].Assay.Dye != null
+                        && item.Assay.Dye.Channel < this[i].Assay.Dye.Channel)
                     {
                         base.InsertItem(i, item);
                         return;
@@ -52,7 +53,7 @@ namespace PellaRa.LineGene.Models
         /// <param name="item">设置的项目。</param>
         protected override void SetItem(int index, AssayTask item)
         {
-            if (Count > 1 && item.Assay != null && this[0].Assay.Detector != item.Assay.Detector)
+            if (Count > 1 && item.Assay != null && this[0].Assay != null && this[0].Assay.Detector != item.Assay.Detector)
                 throw new Exception("Only can add assay belong to same detector.");
 
             base.SetItem(index, item);

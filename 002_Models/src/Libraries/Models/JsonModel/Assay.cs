@@ -118,12 +118,19 @@ namespace PellaRa.LineGene.Models.JsonModel
 			return new Assay()
 			{
 				_dyeName = this.DyeName,
+				Dye = this.Dye == null ? null : this.Dye.DeepClone(),
+				ChannelIndex = this.ChannelIndex,
 				Name = this.Name,
 				Remark = this.Remark,
 				TubeName = this.TubeName,
 				RenderSetting = this.RenderSetting.DeepClone(),
 				PositiveTemp = this.PositiveTemp,
 				QualityTemp = this.QualityTemp,
+				Properties = this.Properties == null ? null : new Dictionary<string, string>(this.Properties),
+				ReferenceConcentration = this.ReferenceConcentration,
+				ReferenceCt = this.ReferenceCt,
+				PrintReferenceValue = this.PrintReferenceValue,
+				Judgement = this.Judgement,
 			};
 		}
 
@@ -211,6 +218,14 @@ namespace PellaRa.LineGene.Models.JsonModel
 			catch (Exception)
 			{
 			}
+
+			try
+			{
+				this.Judgement = (NegativeJudgementTargets)info.GetInt32("judgement");
+			}
+			catch (Exception)
+			{
+			}
 		}
 
 		public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -228,6 +243,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 			info.AddValue("remark", Remark);
 			info.AddValue("referenceConcentration", ReferenceConcentration);
 			info.AddValue("referenceCt", ReferenceCt);
+			info.AddValue("judgement", (int)Judgement);
 		}
 		#endregion
 	}

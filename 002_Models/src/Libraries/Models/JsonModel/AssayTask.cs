@@ -101,6 +101,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             try
             {
                 _assayName = info.GetString("assayName");
+                TaskName = info.GetString("taskName");
             }
             catch (Exception)
             {
@@ -115,6 +116,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 	        info.AddValue("assayTaskType", (byte)TaskType);
             info.AddValue("channelIndex", ChannelIndex);
             info.AddValue("assayName", AssayName);
+            info.AddValue("taskName", TaskName);
 	        info.AddValue("needKnownConcentration", IsNeedKnownConcentration);
 			info.AddValue("knownConcentration", KnownConcentration);
         }

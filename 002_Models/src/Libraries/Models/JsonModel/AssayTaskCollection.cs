@@ -17,13 +17,13 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         protected override void InsertItem(int index, AssayTask item)
         {
-            if (Count > 0 && item.Assay != null && this[0].Assay.Detector != item.Assay.Detector) throw new Exception("Only can add assay belong to same detector.");
+            if (Count > 0 && item.Assay != null && this[0].Assay != null && this[0].Assay.Detector != item.Assay.Detector) throw new Exception("Only can add assay belong to same detector.");
 
             if (item.Assay != null && item.Assay.Dye!=null)
             {
 	            for (int i = 0; i < Count; i++)
 	            {
-					if (item.Assay.Dye.Channel < this[i].Assay.Dye.Channel)
+					if (this[i].Assay != null && this[i].Assay.Dye != null && item.Assay.Dye.Channel < this[i].Assay.Dye.Channel)
 					{
 						base.InsertItem(i, item);
 						return;
@@ -35,7 +35,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         protected override void SetItem(int index, AssayTask item)
         {
-            if (Count > 1 && item.Assay != null && this[0].Assay.Detector != item.Assay.Detector) throw new Exception("Only can add assay belong to same detector.");
+            if (Count > 1 && item.Assay != null && this[0].Assay != null && this[0].Assay.Detector != item.Assay.Detector) throw new Exception("Only can add assay belong to same detector.");
 
             base.SetItem(index, item);
         }

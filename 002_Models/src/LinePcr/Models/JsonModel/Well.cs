@@ -69,6 +69,7 @@ namespace PellaRa.LineGene.Models.JsonModel
                 return false;
 
             bool result = WellIndex == other.WellIndex &&
+                GroupIndex == other.GroupIndex &&
                 SampleId == other.SampleId &&
                 Omit == other.Omit &&
                 Tasks.AreEqual(other.Tasks);
@@ -80,6 +81,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         {
             return new Well(WellIndex)
             {
+                GroupIndex = GroupIndex,
                 SampleId = SampleId,
                 Omit = Omit,
                 Tasks = Tasks.DeepClone()
@@ -99,6 +101,7 @@ namespace PellaRa.LineGene.Models.JsonModel
                 SampleId = info.GetString("sampleId");
                 //读取分组索引
                 GroupIndex = info.GetInt16("groupIndex");
+                Omit = info.GetBoolean("omit");
             }
             catch (Exception)
             {
@@ -113,6 +116,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             info.AddValue("wellIndex", WellIndex);
             info.AddValue("groupIndex", (short)GroupIndex);
             info.AddValue("sampleId", SampleId);
+            info.AddValue("omit", Omit);
             info.AddValue("tasks", Tasks);
         }
 

@@ -83,6 +83,7 @@ namespace PellaRa.LineGene.Models
         {
             if (other == null) return false;
             bool result = WellIndex == other.WellIndex &&
+                          GroupIndex == other.GroupIndex &&
                           SampleId == other.SampleId &&
                           Omit == other.Omit &&
                           Tasks.AreEqual(other.Tasks);
@@ -93,6 +94,7 @@ namespace PellaRa.LineGene.Models
         {
             return new Well(WellIndex)
             {
+                GroupIndex = GroupIndex,
                 SampleId = SampleId,
                 Omit = Omit,
                 Tasks = Tasks.DeepClone()
