@@ -69,7 +69,11 @@ namespace PellaRa.LineGene.Models.Tests
         [Fact]
         public void M5_JsonExperimentConvertsToDomainExperimentThatSavesAsModelFile()
         {
-            var e = JsonExperiments.Relative48(2).Convert();
+            var json = JsonExperiments.Relative48(2);
+            json.Plate.Wells[1].Omit = true;
+            json.SamplesCollection[0].Set("Item00", "Ward 3");
+            json.Calibration.FlrProportion = new CaliFlrProportion { Proportions = new[] { 1.0, 0.8 } };
+            var e = json.Convert();
 
             Assert.Equal(ExperimentType.Relative, e.Experiment_Property.ExperimentType);
             Assert.Equal("E1", e.Experiment_Property.Name);
@@ -81,6 +85,9 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.Equal("Patient", e.Sample_Collection[0].SampleName);
             Assert.Equal("S1", e.Plate.Wells[0].SampleId);
             Assert.Equal(2, e.RawData.Count);
+            Assert.True(e.Plate.Wells[1].Omit);
+            Assert.Equal("Ward 3", e.Sample_Collection[0].Get("Item00"));
+            Assert.Equal(new[] { 1.0, 0.8 }, e.Calibration.FlrProportion?.Proportions);
             string path = Path.GetTempFileName();
             ModelFileHelper.CreateModelFile<Experiment>(path).Save(e);
             Assert.True(e.AreEqual(ModelFileHelper.CreateModelFile<Experiment>(path).Load()));

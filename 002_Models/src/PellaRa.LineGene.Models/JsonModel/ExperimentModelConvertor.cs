@@ -50,6 +50,8 @@ namespace PellaRa.LineGene.Models
             var cali = exp.Calibration.Convert();
             e.Calibration.Gain = cali?.Gain;
             e.Calibration.Crosstalk = cali?.Crosstalk;
+            e.Calibration.FlrProportion = cali?.FlrProportion;
+            e.Calibration.PassiveReferenceDyeName = cali?.PassiveReferenceDyeName;
             e.GainSetting = exp.GainSetting?.Convert();
             exp.Plate.Convert(e);
 
@@ -191,6 +193,8 @@ namespace PellaRa.LineGene.Models
         {
             string id = source.SampleId;
             var s = new Sample(id);
+            foreach (var p in source.Properties)
+                s.Properties[p.Key] = p.Value;
             s.SampleName = source.SampleName;
             s.RenderSetting = source.RenderSetting.Convert();
             return s;
@@ -201,6 +205,8 @@ namespace PellaRa.LineGene.Models
             Calibration cali = new Calibration();
             cali.Gain = source.Gain.Convert();
             cali.Crosstalk = source.Crosstalk?.Convert();
+            cali.FlrProportion = source.FlrProportion;
+            cali.PassiveReferenceDyeName = source.PassiveReferenceDyeName;
             return cali;
         }
 
@@ -210,6 +216,7 @@ namespace PellaRa.LineGene.Models
             g.GainType = (GainType)source.GainType;
             g.Gains = source.Gains;
             g.AutoGainTargetIntensities = source.AutoGainTargetIntensities;
+            g.AutoGainWellIndexes = source.AutoGainWellIndexes;
             return g;
         }
 
@@ -303,6 +310,7 @@ namespace PellaRa.LineGene.Models
             var well = new Well(source.WellIndex);
             well.SampleId = source.SampleId;
             well.GroupIndex = source.GroupIndex;
+            well.Omit = source.Omit;
             foreach (var task in source.Tasks ?? Enumerable.Empty<JsonModel.DetectorTask>())
             {
                 if (task != null && task.AssayTasks.Count > 0)
@@ -418,6 +426,7 @@ namespace PellaRa.LineGene.Models
             r.LeaveRunSeconds = source.LeaveRunSeconds;
             r.RunStepLeaveSeconds = source.RunStepLeaveSeconds;
             r.CycleCount = source.CycleCount;
+            r.remainingTime = source.remainingTime;
             r.IsAutoGaining = source.IsAutoGaining;
             r.Temp4 = source.Temp4;
             r.Temp5 = source.Temp5;
@@ -610,6 +619,7 @@ namespace PellaRa.LineGene.Models
             CtScResult result = new CtScResult(source.SampleId, assay, (AssayTaskType)source.TaskType);
             result.DetectorName = source.DetectorName;
             result.CtMean = source.CtMean;
+            result.CtSD = source.CtSD;
             result.ConcentrationMean = source.ConcentrationMean;
             result.ConcentrationSD = source.ConcentrationSD;
             result.WellCount = source.WellCount;
@@ -794,6 +804,7 @@ namespace PellaRa.LineGene.Models
             if (source == null)
             { return null; }
             RqAnalysisSetting rq = parent.RqSetting;
+            rq.Algorithm = (RqAnalysisAlgorithm)source.Algorithm;
             rq.ReferenceSampleId = source.ReferenceSampleId;
             rq.EndogenousControlDetectors = source.EndogenousControlDetectors;
             rq.ConfidenceLevel = source.ConfidenceLevel;
