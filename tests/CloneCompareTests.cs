@@ -102,6 +102,7 @@ namespace PellaRa.LineGene.Models.Tests
             Assert.True(new CtAssayAnalysisSetting().AreEqual(new CtAssayAnalysisSetting()));
             Assert.True(new Json.CtAssayAnalysisSetting().DeepClone().AreEqual(new Json.CtAssayAnalysisSetting()));
             Assert.True(new Json.MeltAssayAnalysisSetting().AreEqual(new Json.MeltAssayAnalysisSetting()));
+            Assert.True(new MeltAssayAnalysisSetting().AreEqual(new MeltAssayAnalysisSetting()));
             Assert.False(new HRMAnalysisSetting { ReferenceWellIndex = 5 }.AreEqual(new HRMAnalysisSetting()));
         }
 

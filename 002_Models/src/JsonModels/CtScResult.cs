@@ -65,6 +65,8 @@ namespace PellaRa.LineGene.Models.JsonModel
             ConcentrationSD = info.GetDouble("concentrationSD");
             AssayName = info.GetString("assayName");
             WellCount = info.GetInt16("wellCount");
+            try { Conslution = info.GetString("conslution"); }
+            catch (Exception) { }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -79,6 +81,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             info.AddValue("concentrationMean", ConcentrationMean);
             info.AddValue("concentrationSD", ConcentrationSD);
             info.AddValue("wellCount", WellCount);
+            info.AddValue("conslution", Conslution);
         }
         #endregion
     }

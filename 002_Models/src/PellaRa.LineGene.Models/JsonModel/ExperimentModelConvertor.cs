@@ -620,6 +620,7 @@ namespace PellaRa.LineGene.Models
             result.DetectorName = source.DetectorName;
             result.CtMean = source.CtMean;
             result.CtSD = source.CtSD;
+            result.Conslution = source.Conslution;
             result.ConcentrationMean = source.ConcentrationMean;
             result.ConcentrationSD = source.ConcentrationSD;
             result.WellCount = source.WellCount;
@@ -788,6 +789,7 @@ namespace PellaRa.LineGene.Models
             { return null; }
             SnpDetectorAnalysisSetting setting = new SnpDetectorAnalysisSetting();
             setting.DetectorName = source.DetectorName;
+            setting.tubeName = source.tubeName;
             setting.DataKind = source.DataKind;
             setting.IsKeepManualCalls = source.IsKeepManualCalls;
             setting.CycleIndex = source.CycleIndex;

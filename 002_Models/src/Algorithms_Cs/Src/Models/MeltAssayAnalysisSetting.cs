@@ -23,7 +23,7 @@ namespace PellaRa.LineGene.Models
 		{
 			get
 			{
-				if (_detectorName == null)
+				if (_detectorName == null && this.Assay != null)
 					return this.Assay.Detector.Name;
 				else
 					return _detectorName;
@@ -178,7 +178,7 @@ namespace PellaRa.LineGene.Models
 
 			if (Used)
 			{
-				if (this.PeakSpace != other.PeakSpace || this.PeakCloseFactor != other.PeakCloseFactor || MinWidth != other.MinWidth || this.MinTm != other.MinTm || MinTem != other.MinTem || MaxTem != other.MaxTem)
+				if (this.PeakSpace != other.PeakSpace || this.PeakCloseFactor != other.PeakCloseFactor || MinWidth != other.MinWidth || this.MaxWidth != other.MaxWidth || this.MinTm != other.MinTm || MinTem != other.MinTem || MaxTem != other.MaxTem)
 					return false;
 			}
 			else

@@ -36,7 +36,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             if (other == null)
                 return false;
 
-            if (DetectorName != other.DetectorName || IsKeepManualCalls != other.IsKeepManualCalls || DataKind != other.DataKind
+            if (DetectorName != other.DetectorName || tubeName != other.tubeName || IsKeepManualCalls != other.IsKeepManualCalls || DataKind != other.DataKind
                 || XCtThreshold != other.XCtThreshold || YCtThreshold != other.YCtThreshold)
                 return false;
 
@@ -64,6 +64,8 @@ namespace PellaRa.LineGene.Models.JsonModel
             this.CycleIndex = info.GetInt32("cycleIndex");
             this.XCtThreshold = info.GetDouble("xCtThreshold");
             this.YCtThreshold = info.GetDouble("yCtThreshold");
+            try { this.tubeName = info.GetString("tubeName"); }
+            catch (Exception) { }
         }
 
         public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -74,6 +76,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             info.AddValue("cycleIndex", this.CycleIndex);
             info.AddValue("xCtThreshold", this.XCtThreshold);
             info.AddValue("yCtThreshold", this.YCtThreshold);
+            info.AddValue("tubeName", this.tubeName);
         }
 
         #endregion
