@@ -24,7 +24,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         {
             if (GainType != other.GainType) return false;
             if (!ArrayHelper.AreEqual(Gains, other.Gains)) return false;
-            if (GainType == 1)
+            if (GainType == (int)Models.GainType.Auto)
             {
                 if (!ArrayHelper.AreEqual(AutoGainTargetIntensities, other.AutoGainTargetIntensities)) return false;
                 if (!ArrayHelper.AreEqual(AutoGainWellIndexes, other.AutoGainWellIndexes)) return false;
@@ -38,8 +38,8 @@ namespace PellaRa.LineGene.Models.JsonModel
             {
                 GainType = GainType,
                 Gains = Gains.DeepClone(),
-                AutoGainTargetIntensities = GainType == 1 ? AutoGainTargetIntensities.DeepClone() : null,
-                AutoGainWellIndexes = GainType == 1 ? AutoGainWellIndexes.DeepClone() : null
+                AutoGainTargetIntensities = GainType == (int)Models.GainType.Auto ? AutoGainTargetIntensities.DeepClone() : null,
+                AutoGainWellIndexes = GainType == (int)Models.GainType.Auto ? AutoGainWellIndexes.DeepClone() : null
             };
         }
 

@@ -85,7 +85,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
             GainSetting = info.GetValue<GainSetting>("gainSetting");
 
-            if (RunState != 0)
+            if (RunState != (int)RunStatus.NotRun)
             {
                 RawData = info.GetValue<RawFlrDataCollection>("rawData");
                 RunInfo = info.GetValue<RunInfo>("runInfo");
@@ -141,7 +141,7 @@ namespace PellaRa.LineGene.Models.JsonModel
             info.AddValue("analysis", Analysis);
             info.AddValue("analysisSetting2", AnalysisSetting2);
 
-            if (RunState != 0)
+            if (RunState != (int)RunStatus.NotRun)
             {
                 info.AddValue("runInfo", RunInfo);
                 info.AddValue("rawData", RawData);

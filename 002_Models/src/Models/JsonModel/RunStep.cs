@@ -123,7 +123,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         {
             get
             {
-                if ((this.Stage.StageType == 3) && (IsScan))
+                if ((this.Stage.StageType == (int)RunStageType.Melting) && (IsScan))
                     return true;
                 else
                     return false;
@@ -134,7 +134,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         {
             get
             {
-                if ((this.Stage.StageType == 3) && (IsScan))
+                if ((this.Stage.StageType == (int)RunStageType.Melting) && (IsScan))
                     return 0.2;
                 else
                     return 5;
@@ -145,7 +145,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         {
             get
             {
-                if ((this.Stage.StageType == 3) && (IsScan))
+                if ((this.Stage.StageType == (int)RunStageType.Melting) && (IsScan))
                     return 0.02;
                 else
                     return 0.1;
