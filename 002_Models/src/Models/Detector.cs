@@ -67,7 +67,7 @@ namespace PellaRa.LineGene.Models
 
         public Detector DeepClone()
         {
-            var _att = new Detector()
+            var clone = new Detector()
             {
                 Name = this.Name,
                 IsSameTube = this.IsSameTube,
@@ -75,8 +75,8 @@ namespace PellaRa.LineGene.Models
                 IsEndogenousControl = this.IsEndogenousControl,
                 Assays = CesModelHelper.DeepClone(this.Assays)
             };
-            _att.Assays.Detector = _att;
-            return _att;
+            clone.Assays.Detector = clone;
+            return clone;
         }
         #endregion
 
@@ -255,9 +255,9 @@ namespace PellaRa.LineGene.Models
 
         public DetectorCollection DeepClone()
         {
-            var att = new DetectorCollection();
-            this.InternalClone(att);
-            return att;
+            var clone = new DetectorCollection();
+            this.InternalClone(clone);
+            return clone;
         }
 
 

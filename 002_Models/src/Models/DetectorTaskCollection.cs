@@ -16,8 +16,8 @@ namespace PellaRa.LineGene.Models
         {
             for (int i = 0; i < Count; i++)
             {
-                int comparer = (item.DetectorName ?? string.Empty).CompareTo(this[i].DetectorName);
-                if (comparer < 0)
+                int compareResult = (item.DetectorName ?? string.Empty).CompareTo(this[i].DetectorName);
+                if (compareResult < 0)
                 {
                     base.InsertItem(i, item);
                     return;

@@ -344,10 +344,10 @@ namespace PellaRa.LineGene.Models
         {
             if (ExperimentPurpose.IsCrosstalkCorrectionParameterMeasurement(this))
             {
-                byte[] gains = new byte[this.GetValidChannelCount()];
-                for (int i = 0; i < gains.Length; i++)
-                    gains[i] = (byte)(i + 1);
-                return gains;
+                byte[] channels = new byte[this.GetValidChannelCount()];
+                for (int i = 0; i < channels.Length; i++)
+                    channels[i] = (byte)(i + 1);
+                return channels;
             }
             else
             {
@@ -365,10 +365,10 @@ namespace PellaRa.LineGene.Models
         {
             if (ExperimentPurpose.IsCrosstalkCorrectionParameterMeasurement(this))
             {
-                byte[] gains = new byte[this.GetValidChannelCount()];
-                for (int i = 0; i < gains.Length; i++)
-                    gains[i] = (byte)(i + 1);
-                return gains;
+                byte[] channels = new byte[this.GetValidChannelCount()];
+                for (int i = 0; i < channels.Length; i++)
+                    channels[i] = (byte)(i + 1);
+                return channels;
             }
             else
             {

@@ -17,12 +17,12 @@ namespace PellaRa.LineGene.Models
             try
             {
                 ModelSerializer<T> serializer = new ModelSerializer<T>(ModelFlag);
-                T qcDefine = serializer.Load(FilePath);
+                T model = serializer.Load(FilePath);
                 
                 // set filename
-                SetFileName(qcDefine as IWithFileName);
+                SetFileName(model as IWithFileName);
 
-                return qcDefine;
+                return model;
             }
             catch (ModelDeserializeException e)
             {

@@ -59,7 +59,7 @@ namespace PellaRa.LineGene.Models
 
         public RunInfo DeepClone()
         {
-            var this2 = new RunInfo()
+            var copy = new RunInfo()
             {
                 SerialNo = this.SerialNo,
                 StartTime = this.StartTime,
@@ -69,8 +69,8 @@ namespace PellaRa.LineGene.Models
                 Temps = this.Temps.DeepClone()
             };
             if (this.Program != null)
-                this2.Program = this.Program.DeepClone();
-            return this2;
+                copy.Program = this.Program.DeepClone();
+            return copy;
         }
 
         #endregion

@@ -85,7 +85,7 @@ namespace PellaRa.LineGene.Models
 
         public RunStage DeepClone()
         {
-            var all = new RunStage()
+            var copy = new RunStage()
             {
                 StageType = StageType,
                 CycleCount = CycleCount,
@@ -93,9 +93,9 @@ namespace PellaRa.LineGene.Models
                 StepTempStat = StepTempStat,
                 Steps = Steps.DeepClone()
             };
-            all.Steps.Stage = all;
+            copy.Steps.Stage = copy;
 
-            return all;
+            return copy;
         }
 
         #region ISerializable

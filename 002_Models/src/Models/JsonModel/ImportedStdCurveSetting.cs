@@ -88,12 +88,12 @@ namespace PellaRa.LineGene.Models.JsonModel {
 
         public int GetExWellIndex(ImportedStdCurveUsedAssay usedAssay) {
             int exWellIndex = 0;
-            foreach (ImportedStdCurveUsedAssay x in this.UsedAssays) {
-                if (usedAssay == x) return exWellIndex;
+            foreach (ImportedStdCurveUsedAssay item in this.UsedAssays) {
+                if (usedAssay == item) return exWellIndex;
 
-                ImportedStdCurveAssay y = this.GetImportedAssay(x);
-                if (y == null) { throw new Exception("Cannot find imported assay."); }
-                exWellIndex += y.Curves.Count;
+                ImportedStdCurveAssay importedAssay = this.GetImportedAssay(item);
+                if (importedAssay == null) { throw new Exception("Cannot find imported assay."); }
+                exWellIndex += importedAssay.Curves.Count;
             }
             throw new Exception("Unknown ImportedStdCurveUsedAssay.");
         }

@@ -48,9 +48,9 @@ namespace PellaRa.LineGene.Models.JsonModel
 			{
 				return PlateType.WellCount + int.Parse(wellName.Substring(1)) - 1;
 			}
-			int num = wellName[0] - 65;
-			int num2 = int.Parse(wellName.Substring(1)) - 1;
-			return PlateType.ColumnCount * num + num2;
+			int rowIndex = wellName[0] - 65;
+			int columnIndex = int.Parse(wellName.Substring(1)) - 1;
+			return PlateType.ColumnCount * rowIndex + columnIndex;
 		}
 
 		public IEnumerable<Detector> GetUsedDetectors()
@@ -83,9 +83,9 @@ namespace PellaRa.LineGene.Models.JsonModel
 		private void InitializeWells()
 		{
 			Wells.Clear();
-			for (short num = 0; num < PlateType.WellCount; num++)
+			for (short wellIndex = 0; wellIndex < PlateType.WellCount; wellIndex++)
 			{
-				Wells.Add(new Well(num));
+				Wells.Add(new Well(wellIndex));
 			}
 		}
 
