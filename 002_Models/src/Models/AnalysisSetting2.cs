@@ -36,12 +36,11 @@ namespace PellaRa.LineGene.Models
 
         public AnalysisSetting2 DeepClone()
         {
-            AnalysisSetting2 newInstance = new AnalysisSetting2()
+            return new AnalysisSetting2()
             {
                 DefaultNegativeJudgementSetting = CesModelHelper.DeepClone(DefaultNegativeJudgementSetting),
                 AssaySettings = CesModelHelper.DeepClone(AssaySettings)
             };
-            return newInstance;
         }
 
         /// <summary>

@@ -64,9 +64,7 @@ namespace PellaRa.LineGene.Models
 
         public AqReportAssayItem DeepClone()
         {
-            AqReportAssayItem dst = (AqReportAssayItem)this.MemberwiseClone();
-
-            return dst;
+            return (AqReportAssayItem)this.MemberwiseClone();
         }
 
         #endregion

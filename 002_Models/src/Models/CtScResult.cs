@@ -140,8 +140,7 @@ namespace PellaRa.LineGene.Models
         /// <returns></returns>
         public CtScResult DeepClone()
         {
-            CtScResult obj = (CtScResult)this.MemberwiseClone();
-            return obj;
+            return (CtScResult)this.MemberwiseClone();
         }
 
         #endregion // IDeepClone成员

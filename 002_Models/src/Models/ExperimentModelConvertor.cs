@@ -178,8 +178,7 @@ namespace PellaRa.LineGene.Models
 
         public static Dye Convert(this JsonModel.Dye source)
         {
-            var dye = new Dye(source.Name, source.Channel, source.IsCustom);
-            return dye;
+            return new Dye(source.Name, source.Channel, source.IsCustom);
         }
 
         public static RenderSetting Convert(this JsonModel.RenderSetting source)
@@ -236,14 +235,13 @@ namespace PellaRa.LineGene.Models
 
         public static DyeCoe Convert(this JsonModel.DyeCoe source)
         {
-            DyeCoe dc = new DyeCoe(source.StartTemp, source.MeltIntensities.Length)
+            return new DyeCoe(source.StartTemp, source.MeltIntensities.Length)
             {
                 DyeName = source.DyeName,
                 Gains = ArrayHelper.DeepClone(source.Gains),
                 Intensities = ArrayHelper.DeepClone(source.Intensities),
                 MeltIntensities = ArrayHelper.DeepClone(source.MeltIntensities)
             };
-            return dc;
         }
 
         public static ChannelGain Convert(this JsonModel.ChannelGain source)

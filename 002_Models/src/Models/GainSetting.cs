@@ -141,7 +141,7 @@ namespace PellaRa.LineGene.Models
 
         public GainSetting DeepClone()
         {
-            GainSetting clone = new GainSetting()
+            return new GainSetting()
             {
                 GainZoom = this.GainZoom,
                 CrosstalkFlag = this.CrosstalkFlag,
@@ -158,7 +158,6 @@ namespace PellaRa.LineGene.Models
                 PMTVoltageGain7 = this.PMTVoltageGain7,
                 PMTVoltageGain8 = this.PMTVoltageGain8,
             };
-            return clone;
         }
         #endregion
 

@@ -485,9 +485,7 @@ namespace PellaRa.LineGene.Models
 
         public ImportedStdCurveUsedAssay DeepClone()
         {
-            ImportedStdCurveUsedAssay obj = (ImportedStdCurveUsedAssay)this.MemberwiseClone();
-
-            return obj;
+            return (ImportedStdCurveUsedAssay)this.MemberwiseClone();
         }
         #endregion // IDeepClone成员
 

@@ -56,13 +56,11 @@ namespace PellaRa.LineGene.Models
         /// <returns></returns>
         public MeltPeakInfo DeepClone()
         {
-            MeltPeakInfo obj = new MeltPeakInfo()
+            return new MeltPeakInfo()
             {
                 Temp = this.Temp,
                 Derivative = this.Derivative
             };
-
-            return obj;
         }
 
         #endregion // IDeepClone成员

@@ -123,8 +123,7 @@ namespace PellaRa.LineGene.Models
                         detectors.Add(task.Detector);
             }
             
-            var result = detectors.OrderBy(x => x.Name).ToArray();
-            return result;
+            return detectors.OrderBy(x => x.Name).ToArray();
         }
 
         public Assay[] GetUsedAssays()

@@ -68,11 +68,10 @@ namespace PellaRa.LineGene.Models
         
         public QcSetting DeepClone()
         {
-            QcSetting dst = new QcSetting()
+            return new QcSetting()
                   {
                       Rules = CesModelHelper.DeepClone(this.Rules)
                   };
-            return dst;
         }
         #endregion
         #endregion

@@ -50,7 +50,7 @@ namespace PellaRa.LineGene.Models
 
         public RawFlrData DeepClone()
         {
-            var all=new RawFlrData()
+            return new RawFlrData()
             {
                 StageIndex = StageIndex,
                 CycleIndex = CycleIndex,
@@ -60,8 +60,6 @@ namespace PellaRa.LineGene.Models
                 IsCalibrated = ArrayHelper.DeepClone(IsCalibrated),
                 ChannelTemp = ArrayHelper.DeepClone(ChannelTemp)
             };
-            
-            return all;
         }
 
         #region ISerializable

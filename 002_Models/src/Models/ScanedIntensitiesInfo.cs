@@ -29,13 +29,12 @@ namespace PellaRa.LineGene.Models
 
         public ScanedIntensitiesInfo DeepClone()
         {
-            ScanedIntensitiesInfo clone = new ScanedIntensitiesInfo()
+            return new ScanedIntensitiesInfo()
             {
                 StepIndex = this.StepIndex,
                 Intensities = this.Intensities.DeepClone(),
                 RawIntensities = this.RawIntensities.DeepClone()
             };
-            return clone;
         }
         #endregion
 

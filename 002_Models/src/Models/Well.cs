@@ -82,12 +82,11 @@ namespace PellaRa.LineGene.Models
         public bool AreEqual(Well other)
         {
             if (other == null) return false;
-            bool result = WellIndex == other.WellIndex &&
+            return WellIndex == other.WellIndex &&
                           GroupIndex == other.GroupIndex &&
                           SampleId == other.SampleId &&
                           Omit == other.Omit &&
                           Tasks.AreEqual(other.Tasks);
-            return result;
         }
 
         public Well DeepClone()

@@ -136,8 +136,7 @@ namespace PellaRa.LineGene.Models
         {
             get
             {
-                string PrintReferenceValue = Properties.Get("PrintReferenceValue");
-                return PrintReferenceValue;
+                return Properties.Get("PrintReferenceValue");
             }
             set
             {

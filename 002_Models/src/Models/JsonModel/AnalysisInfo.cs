@@ -102,7 +102,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public AnalysisInfo DeepClone()
         {
-            var item = new AnalysisInfo()
+            return new AnalysisInfo()
             {
                 IsNeedAnalyzeAgain = IsNeedAnalyzeAgain,
                 _ctData = CesModelHelper.DeepClone(_ctData),
@@ -111,7 +111,6 @@ namespace PellaRa.LineGene.Models.JsonModel
                 _result = CesModelHelper.DeepClone(_result),
                 QcSetting = CesModelHelper.DeepClone(QcSetting)
             };
-            return item;
         }
 
         protected AnalysisInfo(SerializationInfo info, StreamingContext context)

@@ -99,7 +99,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public AnalysisSetting DeepClone()
         {
-            AnalysisSetting analysisSetting = new AnalysisSetting
+            return new AnalysisSetting
             {
                 _ctSetting = CesModelHelper.DeepClone(_ctSetting),
                 _meltSetting = CesModelHelper.DeepClone(_meltSetting),
@@ -108,7 +108,6 @@ namespace PellaRa.LineGene.Models.JsonModel
                 _rqSetting = CesModelHelper.DeepClone(_rqSetting),
                 _stdCurveSetting = CesModelHelper.DeepClone(_stdCurveSetting)
             };
-            return analysisSetting;
         }
 
         #region Serializable Support

@@ -33,12 +33,11 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public AnalysisSetting2 DeepClone()
         {
-            AnalysisSetting2 analysisSetting = new AnalysisSetting2
+            return new AnalysisSetting2
             {
                 DefaultNegativeJudgementSetting = CesModelHelper.DeepClone(DefaultNegativeJudgementSetting),
                 AssaySettings = CesModelHelper.DeepClone(AssaySettings),
             };
-            return analysisSetting;
         }
 
         #region Serializable Support

@@ -69,8 +69,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
 		public AqReportAssayItem DeepClone()
 		{
-			AqReportAssayItem newInstance = (AqReportAssayItem)this.MemberwiseClone();
-			return newInstance;
+			return (AqReportAssayItem)this.MemberwiseClone();
 		}
 
         #region Serializable Support

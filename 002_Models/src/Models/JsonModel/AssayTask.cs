@@ -88,8 +88,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public AssayTask DeepClone()
         {
-            AssayTask newInstance = (AssayTask)this.MemberwiseClone();
-            return newInstance;
+            return (AssayTask)this.MemberwiseClone();
         }
 
         #region Serializable Support

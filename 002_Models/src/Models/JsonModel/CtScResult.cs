@@ -47,8 +47,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public CtScResult DeepClone()
         {
-            var result = (CtScResult)MemberwiseClone();
-            return result;
+            return (CtScResult)MemberwiseClone();
         }
 
         #region 序列化

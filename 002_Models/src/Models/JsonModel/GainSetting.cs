@@ -83,7 +83,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public GainSetting DeepClone()
         {
-            GainSetting clone = new GainSetting()
+            return new GainSetting()
             {
                 GainZoom = GainZoom,
                 CrosstalkFlag = CrosstalkFlag,
@@ -92,7 +92,6 @@ namespace PellaRa.LineGene.Models.JsonModel
                 BaselineStartCycleGain = BaselineStartCycleGain,
                 MaxGainNum = MaxGainNum
             };
-            return clone;
         }
 
         #endregion

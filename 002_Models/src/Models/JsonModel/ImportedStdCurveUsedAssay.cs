@@ -28,8 +28,7 @@ namespace PellaRa.LineGene.Models.JsonModel {
         }
 
         public ImportedStdCurveUsedAssay DeepClone() {
-            ImportedStdCurveUsedAssay to = (ImportedStdCurveUsedAssay)this.MemberwiseClone();
-            return to;
+            return (ImportedStdCurveUsedAssay)this.MemberwiseClone();
         }
 
         protected ImportedStdCurveUsedAssay(SerializationInfo info, StreamingContext context)

@@ -85,7 +85,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
 		public RawFlrData DeepClone()
 		{
-			RawFlrData rawFlrData = new RawFlrData
+			return new RawFlrData
 			{
 				StageIndex = StageIndex,
 				CycleIndex = CycleIndex,
@@ -95,7 +95,6 @@ namespace PellaRa.LineGene.Models.JsonModel
 				IsCalibrated = IsCalibrated.DeepClone(),
 				ChannelTemp = ChannelTemp.DeepClone()
 			};
-			return rawFlrData;
 		}
 
 		protected RawFlrData(SerializationInfo info, StreamingContext context)

@@ -37,8 +37,7 @@ namespace PellaRa.LineGene.Models.JsonModel
         }
         public ReportPrintSetting DeepClone()
         {
-            var copy = (ReportPrintSetting)MemberwiseClone();
-            return copy;
+            return (ReportPrintSetting)MemberwiseClone();
         }
         protected ReportPrintSetting(SerializationInfo info, StreamingContext context)
         {

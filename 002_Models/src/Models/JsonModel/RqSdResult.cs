@@ -61,8 +61,7 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public RqSdResult DeepClone()
         {
-            var copy = (RqSdResult)MemberwiseClone();
-            return copy;
+            return (RqSdResult)MemberwiseClone();
         }
 
         #region Serialization

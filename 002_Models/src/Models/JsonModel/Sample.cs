@@ -100,14 +100,12 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public Sample DeepClone()
         {
-            Sample clonedSample = new Sample(SampleId)
+            return new Sample(SampleId)
             {
                 SampleName = SampleName,
                 Properties = Properties.DeepClone(),
                 RenderSetting = RenderSetting==null?null:RenderSetting.DeepClone()
             };
-
-            return clonedSample;
         }
         #endregion
 

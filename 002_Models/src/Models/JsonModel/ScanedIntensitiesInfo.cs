@@ -33,14 +33,12 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public ScanedIntensitiesInfo DeepClone()
         {
-            ScanedIntensitiesInfo temp = new ScanedIntensitiesInfo
+            return new ScanedIntensitiesInfo
             {
                 StepIndex = this.StepIndex,
                 Intensities = ArrayHelper.DeepClone(this.Intensities),
                 RawIntensities = ArrayHelper.DeepClone(this.RawIntensities)
             };
-
-            return temp;
         }
 
         #endregion

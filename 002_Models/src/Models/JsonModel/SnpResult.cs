@@ -41,12 +41,10 @@ namespace PellaRa.LineGene.Models.JsonModel
 
         public SnpResult DeepClone()
         {
-            SnpResult clone = new SnpResult()
+            return new SnpResult()
             {
                 _wdResults = CesModelHelper.DeepClone(_wdResults)
             };
-
-            return clone;
         }
 
         #endregion
